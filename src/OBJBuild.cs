@@ -16,7 +16,7 @@ public class OBJBuild : MonoBehaviour {
 	public Transform[] roadArr_assistant= new Transform[5];
 	//500M Road
 	[HideInInspector]
-	public Transform[] road500M = new Transform[2];
+	public Transform[] road500M = new Transform[5];
 	public Vector3 showTime_scale = new Vector3(1, 1, 1 );
 	public Vector3 playTime_scale = new Vector3(1.2f, 1.2f, 1.2f );
 	void Start () {

@@ -29,7 +29,11 @@ public class UIAchievement : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-
+		if(!_IsShowingAchievement && _AchievementList[0] != -1)
+		{
+			int achID = _AchievementList[0];
+			showAchievement(Gameinfo.m_gameinfo.achievement_title[achID], "", Gameinfo.m_gameinfo.achievement_gold[achID]);
+		}
 	}
 	/// <summary>
 	/// 展示成就

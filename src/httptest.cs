@@ -24,7 +24,6 @@ public class httptest : MonoBehaviour{
 	}
 
 	IEnumerator ConnectSever(){
-		myurl = "http://203.0.113.10:8080/GameCenter/checkVersion?gameId=YOUR_GAME_ID&channelName=default";
 		mywww = new WWW (myurl);
 		
 		while (!mywww.isDone) {
