@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -6,14 +8,25 @@ using Xunit;
 
 /// <summary>
 /// Each test starts from the example's scene, built anew, after its first step: the main menu.
+/// What the game prints is kept in log; a script that threw fails the test, since the engine
+/// writes the exception out and goes on.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
 	protected RaceScene scene = RaceScene.Build();
+	protected StringWriter log = new StringWriter();
+	TextWriter output = Console.Out;
 
 	protected GameTest()
 	{
+		Console.SetOut(log);
 		EngineHost.Step();
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(output);
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	/// <summary>
