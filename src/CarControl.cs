@@ -39,6 +39,7 @@ public class CarControl : MonoBehaviour {
 		// After a revive the lives come back and the race goes on.
 		if (GameState.m_currentState == GameState._currentState.GameRestart){
 			_CarLife = 3;
+			shadow.SetActive(true);
 			UIHUD._UIHUD.refreshLifeIcon();
 			GameState.m_currentState = GameState._currentState.GameStart;
 		}

@@ -144,91 +144,96 @@ public class RaceScene
 		ui.UI_arr = Panels;
 
 		httptest http = Managers.AddComponent<httptest>();
-		http.txt = Label(Panels[0], "Label_Version");
+		http.txt = Add<UILabel>(Panels[0], "Label_Version");
 		http.myurl = server.CheckVersionUrl("race", "default");
-		Label(Panels[2], "Sprite_Gold/Label_GoldNum");
+		Add<UILabel>(Panels[2], "Sprite_Gold/Label_GoldNum");
 
 		// HUD.
 		GameObject hud = Panels[3];
-		Label(hud, "Panel_Item/Button_ItemLight/Label_ItemLight");
-		Label(hud, "Panel_Item/Button_ItemShield/Label_ItemShield");
-		Path(hud, "Panel_Item/Button_ItemShield/Progress_ItemShield").AddComponent<UIProgressBar>().value = 0;
+		Add<UILabel>(hud, "Panel_Item/Button_ItemLight/Label_ItemLight");
+		Add<UILabel>(hud, "Panel_Item/Button_ItemShield/Label_ItemShield");
+		Add<UIProgressBar>(hud, "Panel_Item/Button_ItemShield/Progress_ItemShield").value = 0;
 		string[] anchored = { "Button_ItemLight", "Button_ItemShield", "Button_Pause" };
 		for (int i = 0; i < 3; i++)
 		{
-			Sprite(hud, "Panel_Item/" + anchored[i]);
-			Sprite(hud, "Panel_Item/" + anchored[i] + "Pos1").leftAnchor.relative = 0;
-			Sprite(hud, "Panel_Item/" + anchored[i] + "Pos2").leftAnchor.relative = 1;
+			Add<UISprite>(hud, "Panel_Item/" + anchored[i]);
+			Add<UISprite>(hud, "Panel_Item/" + anchored[i] + "Pos1").leftAnchor.relative = 0;
+			Add<UISprite>(hud, "Panel_Item/" + anchored[i] + "Pos2").leftAnchor.relative = 1;
 		}
 		for (int i = 1; i <= 3; i++)
 		{
-			Label(hud, "Panel_Tutorial/Label_Tutorial" + i).gameObject.AddComponent<TweenAlpha>();
-			Sprite(hud, "Sprite_Life/Sprite_Heart" + i);
+			Add<UILabel>(hud, "Panel_Tutorial/Label_Tutorial" + i).gameObject.AddComponent<TweenAlpha>();
+			Add<UISprite>(hud, "Sprite_Life/Sprite_Heart" + i);
 		}
-		Label(hud, "Sprite_Life/Label_RepairNum");
-		Label(hud, "Sprite_Coins/Label_CoinsNum");
+		Add<UILabel>(hud, "Sprite_Life/Label_RepairNum");
+		Add<UILabel>(hud, "Sprite_Coins/Label_CoinsNum");
 		Hud = hud.AddComponent<UIHUD>();
 		Hud._Car = CarControl;
-		Hud._ProgressSpeed = Path(hud, "Progress_Speed").AddComponent<UIProgressBar>();
-		Hud._ProgressSpeedSprite = Sprite(hud, "Progress_Speed/Foreground");
-		Hud._LabelSpeed = Label(hud, "Label_Speed");
-		Hud._LabelMultiplier = Label(hud, "Label_Multiplier");
+		Hud._ProgressSpeed = Add<UIProgressBar>(hud, "Progress_Speed");
+		Hud._ProgressSpeedSprite = Add<UISprite>(hud, "Progress_Speed/Foreground");
+		Hud._LabelSpeed = Add<UILabel>(hud, "Label_Speed");
+		Hud._LabelMultiplier = Add<UILabel>(hud, "Label_Multiplier");
 		Hud._LabelMultiplier.gameObject.AddComponent<TweenScale>();
-		Hud._LabelScore = Label(hud, "Label_Score");
-		Hud._TimeCounter = Tweened(Sprite(hud, "Sprite_TimeCounter").gameObject);
-		Hud._RedAlert = Sprite(hud, "Sprite_RedAlert").gameObject;
-		Hud._Fog = Tweened(Sprite(hud, "Sprite_Fog").gameObject);
-		Hud._SpeedUp = Tweened(Sprite(hud, "Sprite_SpeedUp").gameObject);
+		Hud._LabelScore = Add<UILabel>(hud, "Label_Score");
+		Hud._TimeCounter = Tweened(Add<UISprite>(hud, "Sprite_TimeCounter").gameObject);
+		Hud._RedAlert = Add<UISprite>(hud, "Sprite_RedAlert").gameObject;
+		Hud._Fog = Tweened(Add<UISprite>(hud, "Sprite_Fog").gameObject);
+		Hud._SpeedUp = Tweened(Add<UISprite>(hud, "Sprite_SpeedUp").gameObject);
 		for (int i = 0; i < 3; i++)
 		{
-			Hud._BarAlert[i] = Sprite(hud, "Sprite_BarAlert" + i).gameObject;
+			Hud._BarAlert[i] = Add<UISprite>(hud, "Sprite_BarAlert" + i).gameObject;
 		}
 		Hud._LabelAddScore = new GameObject[9];
 		for (int i = 0; i < 9; i++)
 		{
-			Hud._LabelAddScore[i] = Tweened(Label(hud, "Label_AddScore" + i).gameObject);
+			Hud._LabelAddScore[i] = Tweened(Add<UILabel>(hud, "Label_AddScore" + i).gameObject);
 		}
-		Hud._LabelKM = Tweened(Label(hud, "Label_KM").gameObject);
-		Label(Hud._LabelKM, "Label_KMNum");
+		Hud._LabelKM = Tweened(Add<UILabel>(hud, "Label_KM").gameObject);
+		Add<UILabel>(Hud._LabelKM, "Label_KMNum");
 		Hud._ProgressMagnet = Path(hud, "Progress_Magnet");
 		Hud._ProgressMagnet.AddComponent<UIProgressBar>().value = 0;
 
 		// Game over.
 		GameOver = Panels[4].AddComponent<gameOverData>();
-		GameOver.m_Score = Label(Panels[4], "Label_Score");
-		GameOver.m_BestScore = Label(Panels[4], "Label_BestScore");
-		GameOver.m_Coins = Label(Panels[4], "Label_Coins");
-		GameOver.m_newBestScore = Sprite(Panels[4], "Sprite_NewBestScore");
+		GameOver.m_Score = Add<UILabel>(Panels[4], "Label_Score");
+		GameOver.m_BestScore = Add<UILabel>(Panels[4], "Label_BestScore");
+		GameOver.m_Coins = Add<UILabel>(Panels[4], "Label_Coins");
+		GameOver.m_newBestScore = Add<UISprite>(Panels[4], "Sprite_NewBestScore");
 		GameOver.m_Rebirth = Path(Panels[4], "Panel_Rebirth");
-		GameOver.m_money = Label(Panels[4], "Panel_Rebirth/Label_Money");
-		GameOver.m_buyYes = new UIButton[] { Button(Panels[4], "Panel_Rebirth/Button_Use"), Button(Panels[4], "Panel_Rebirth/Button_Buy") };
-		GameOver.m_ButtonRepair = Button(Panels[4], "Button_Repair");
-		GameOver.m_NewGame = Button(Panels[4], "Button_NewGame");
-		GameOver.m_MainMenu = Button(Panels[4], "Button_MainMenu");
-		GameOver.m_Store = Button(Panels[4], "Button_Store");
-		GameOver._mRebirth = Button(Panels[4], "Button_Rebirth");
-		GameOver.m_Video1 = Button(Panels[4], "Button_Video1");
+		GameOver.m_money = Add<UILabel>(Panels[4], "Panel_Rebirth/Label_Money");
+		GameOver.m_buyYes = new UIButton[] { Add<UIButton>(Panels[4], "Panel_Rebirth/Button_Use"), Add<UIButton>(Panels[4], "Panel_Rebirth/Button_Buy") };
+		GameOver.m_ButtonRepair = Add<UIButton>(Panels[4], "Button_Repair");
+		GameOver.m_NewGame = Add<UIButton>(Panels[4], "Button_NewGame");
+		GameOver.m_MainMenu = Add<UIButton>(Panels[4], "Button_MainMenu");
+		GameOver.m_Store = Add<UIButton>(Panels[4], "Button_Store");
+		GameOver._mRebirth = Add<UIButton>(Panels[4], "Button_Rebirth");
+		GameOver.m_Video1 = Add<UIButton>(Panels[4], "Button_Video1");
 		GameOver.UIGoldNotEnough = Path(Panels[4], "Panel_GoldNotEnough");
 		GameOver.UIGoldNotEnough.SetActive(false);
+		foreach (Component hidden in new Component[] { GameOver.m_newBestScore, GameOver.m_NewGame, GameOver.m_MainMenu, GameOver.m_Store, GameOver.m_Video1 })
+		{
+			hidden.gameObject.SetActive(false);
+		}
 		GameOver.m_Rebirth.SetActive(false);
 
 		Pause = Panels[5].AddComponent<gamePause>();
-		Pause.label_onOff = Label(Panels[5], "Button_ONOFF/Label_ONOFF");
+		Pause.label_onOff = Add<UILabel>(Panels[5], "Button_ONOFF/Label_ONOFF");
 		Path(Panels[5], "Button_ONOFF/Background");
 		Pause.gamePauseUI = Panels[5];
+		Pause.player = Car.transform;
 
 		Quit = Panels[6].AddComponent<QuitEnter>();
-		Quit.b_yes = Label(Panels[6], "Button_Yes/Label_Yes");
-		Quit.s_yes = Sprite(Panels[6], "Button_Yes");
+		Quit.b_yes = Add<UILabel>(Panels[6], "Button_Yes/Label_Yes");
+		Quit.s_yes = Add<UISprite>(Panels[6], "Button_Yes");
 		Quit.s_yes.localSize = new Vector2(120, 60);
 		Quit.bc_yes = Quit.s_yes.gameObject.AddComponent<BoxCollider>();
 
 		UIAchievement achievements = root.AddComponent<UIAchievement>();
 		Achievement = Child(root, "Achievement");
 		Achievement.AddComponent<TweenPosition>();
-		Label(Achievement, "Label_Title");
-		Label(Achievement, "Label_Info");
-		Label(Achievement, "Label_Gold");
+		Add<UILabel>(Achievement, "Label_Title");
+		Add<UILabel>(Achievement, "Label_Info");
+		Add<UILabel>(Achievement, "Label_Gold");
 		achievements._Achievement = Achievement;
 	}
 
@@ -252,19 +257,9 @@ public class RaceScene
 		return parent;
 	}
 
-	static UILabel Label(GameObject parent, string path)
+	static T Add<T>(GameObject parent, string path) where T : Component, new()
 	{
-		return Path(parent, path).AddComponent<UILabel>();
-	}
-
-	static UISprite Sprite(GameObject parent, string path)
-	{
-		return Path(parent, path).AddComponent<UISprite>();
-	}
-
-	static UIButton Button(GameObject parent, string path)
-	{
-		return Path(parent, path).AddComponent<UIButton>();
+		return Path(parent, path).AddComponent<T>();
 	}
 
 	static GameObject Tweened(GameObject widget)
