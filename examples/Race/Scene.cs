@@ -177,11 +177,13 @@ public class RaceScene
 		Hud._LabelScore = Add<UILabel>(hud, "Label_Score");
 		Hud._TimeCounter = Tweened(Add<UISprite>(hud, "Sprite_TimeCounter").gameObject);
 		Hud._RedAlert = Add<UISprite>(hud, "Sprite_RedAlert").gameObject;
+		Hud._RedAlert.SetActive(false);
 		Hud._Fog = Tweened(Add<UISprite>(hud, "Sprite_Fog").gameObject);
 		Hud._SpeedUp = Tweened(Add<UISprite>(hud, "Sprite_SpeedUp").gameObject);
 		for (int i = 0; i < 3; i++)
 		{
 			Hud._BarAlert[i] = Add<UISprite>(hud, "Sprite_BarAlert" + i).gameObject;
+			Hud._BarAlert[i].SetActive(false);
 		}
 		Hud._LabelAddScore = new GameObject[9];
 		for (int i = 0; i < 9; i++)
