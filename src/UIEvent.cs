@@ -74,7 +74,10 @@ public class UIEvent : MonoBehaviour {
 		soundControl.getInstance().closedMenuBackgroundSound();
 		_TargetCar.GetComponent<CarControl>().resetCar();
 		UIHUD._UIHUD.resetHUD();
+		// What an earlier race's countdown and tutorial left running ends here.
 		StopAllCoroutines();
+		UIHUD._UIHUD.StopAllCoroutines();
+		UIHUD._UIHUD.CancelInvoke("timeCounterOver");
 		StartCoroutine(timeCounter());
 		if(Gameinfo.m_gameinfo.LoadIsTutorialOver() == 0)
 		{

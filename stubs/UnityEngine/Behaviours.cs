@@ -13,6 +13,10 @@ namespace UnityEngine {
 			EngineHost.invokes.Add(new EngineHost.Pending { obj = this, due = EngineHost.now + time, name = methodName });
 		}
 
+		public void CancelInvoke(string methodName) {
+			EngineHost.invokes.RemoveAll(p => p.obj == this && p.name == methodName);
+		}
+
 		// Runs to the first yield at once; the rest runs in the steps to come while the object is active.
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			if (!go.activeInHierarchy) {
