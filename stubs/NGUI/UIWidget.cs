@@ -6,9 +6,7 @@ public class UIWidget : MonoBehaviour
 {
 	public class AnchorPoint
 	{
-		public Transform target;
 		public float relative;
-		public int absolute;
 	}
 
 	public Color color = Color.white;

@@ -35,7 +35,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.WriteLine(message); }
 	}
 
@@ -54,7 +53,7 @@ namespace UnityEngine {
 		public static void DeleteAll() { prefs.Clear(); }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
+	public enum RuntimePlatform { Android, LinuxPlayer }
 
 	// Records what was asked: the last address opened and the last level loaded.
 	public static class Application {

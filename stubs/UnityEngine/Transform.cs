@@ -15,8 +15,6 @@ namespace UnityEngine {
 		internal Transform() { }
 
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public void SetParent(Transform p, bool worldPositionStays = true) {
 			Vector3 pos = position, scale = lossyScale;
