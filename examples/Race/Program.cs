@@ -29,10 +29,14 @@ public static class Program
 		Show("Car page", "gold " + Text(scene.Panels[2], "Sprite_Gold/Label_GoldNum"));
 
 		scene.UI.button_StartGame();
-		while (UIHUD._UIHUD._TimeCounterNum != -1)
+		for (int i = 0; i < 3; i++)
 		{
 			Show("Countdown", UIHUD._UIHUD._TimeCounter.GetComponent<UISprite>().spriteName);
 			EngineHost.RunSeconds(1);
+		}
+		while (UIHUD._UIHUD._TimeCounterNum != -1)
+		{
+			EngineHost.Step();
 		}
 
 		// Holding the screen, the player steers for coins and zones until the car has gone 5000,
