@@ -84,7 +84,7 @@ public static class Program
 	static void Steer(string[] tags)
 	{
 		Vector3 car = scene.Car.transform.position;
-		float x = Ahead(tags, car, car.x, car.x, out float _);
+		float x = Ahead(tags, car, float.MinValue, float.MaxValue, out float _);
 		if (tags[0] != "AI" && Room(car, x) < 150)
 		{
 			foreach (float lane in new float[] { -5, 0, 5 })
@@ -105,7 +105,7 @@ public static class Program
 		return room;
 	}
 
-	// The x of the nearest object ahead of from with one of the tags (between xMin and xMax when they differ), and how far ahead it is.
+	// The x of the nearest object ahead of from with one of the tags, between xMin and xMax, and how far ahead it is.
 	static float Ahead(string[] tags, Vector3 from, float xMin, float xMax, out float distance)
 	{
 		distance = 1000;
@@ -115,7 +115,7 @@ public static class Program
 			foreach (GameObject target in GameObject.FindGameObjectsWithTag(tag))
 			{
 				Vector3 at = target.transform.position;
-				if (at.z > from.z && at.z - from.z < distance && (xMin == xMax || (at.x > xMin && at.x < xMax)))
+				if (at.z > from.z && at.z - from.z < distance && at.x > xMin && at.x < xMax)
 				{
 					distance = at.z - from.z;
 					x = at.x;

@@ -6,7 +6,7 @@ using UnityEngine;
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
-	public float tweenFactor;
+	float tweenFactor;
 	public Direction direction = Direction.Forward;
 	bool playing;
 

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: game objects. Not Unity's code; just enough for the scripts to run.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -11,8 +10,6 @@ namespace UnityEngine {
 		public Transform transform { get; }
 		public bool activeSelf { get; internal set; } = true;
 		public GameObject gameObject { get { return this; } }
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name) {
 			this.name = name;
@@ -48,12 +45,6 @@ namespace UnityEngine {
 			foreach (Component c in comps)
 				if (c is T t) return t;
 			return default(T);
-		}
-
-		public Component GetComponent(Type type) {
-			foreach (Component c in comps)
-				if (type.IsInstanceOfType(c)) return c;
-			return null;
 		}
 
 		// Calls the named method, private too, on every script of the object.

@@ -70,7 +70,6 @@ namespace UnityEngine {
 
 	public class AsyncOperation : YieldInstruction {
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1; } }
 	}
 
 	// A real HTTP GET, started at construction and run in the background.
@@ -100,7 +99,7 @@ namespace UnityEngine {
 
 	public class Renderer : Component {
 		Material mat;
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		public Material material { get { return mat ?? (mat = new Material()); } }
 	}
 
 	public class Material : Object {

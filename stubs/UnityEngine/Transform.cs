@@ -14,7 +14,7 @@ namespace UnityEngine {
 
 		internal Transform() { }
 
-		public Transform parent { get { return parentT; } set { SetParent(value); } }
+		public Transform parent { get { return parentT; } }
 
 		public void SetParent(Transform p, bool worldPositionStays = true) {
 			Vector3 pos = position, scale = lossyScale;
@@ -55,7 +55,7 @@ namespace UnityEngine {
 		}
 
 		public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		// "A/B/C" below this transform, inactive children too.
 		public Transform Find(string path) {
