@@ -427,6 +427,8 @@ public class soundControl : MonoBehaviour
 				PoliceCarSource.Play ();
 			}
 		}
+		isCarSpeedUpSourcePause = isCarWaitSourcePause = isCarDriftSourcePause = isSpeedUPAreaSourcePause = isSlowDownAreaSourcePause = false;
+		isCarHurtSourcePause = isShieldPropsSourcePause = isFoglightPropsSourcePause = isMagnetPropsSourcePause = isPoliceCarSourceePause = false;
 	}
 
 	/// <summary>

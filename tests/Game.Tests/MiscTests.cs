@@ -153,6 +153,23 @@ public class MiscTests : GameTest
 	}
 
 	[Fact]
+	public void ResumeBringsBackOnlyWhatTheLastPauseCaught()
+	{
+		AudioSource zone = Source("speedUPAreaSource"), slow = Source("slowDownAreaSource");
+		StartRace();
+		soundControl.getInstance().playSpeedUpArea();
+		scene.Hud.gamePause();
+		scene.Pause.Button_Resume();
+		Assert.True(zone.isPlaying);
+		soundControl.getInstance().closedSpeedUpArea();
+		soundControl.getInstance().playSlowDownArea();
+		scene.Hud.gamePause();
+		scene.Pause.Button_Resume();
+		Assert.False(zone.isPlaying);
+		Assert.True(slow.isPlaying);
+	}
+
+	[Fact]
 	public void CamerasFollowTheCarAndSwitchViews()
 	{
 		UnityEngine.Random.InitState(1);
