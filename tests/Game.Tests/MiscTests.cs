@@ -155,14 +155,15 @@ public class MiscTests : GameTest
 	[Fact]
 	public void ResumeBringsBackOnlyWhatTheLastPauseCaught()
 	{
+		soundControl sound = soundControl.getInstance();
 		AudioSource zone = Source("speedUPAreaSource"), slow = Source("slowDownAreaSource");
 		StartRace();
-		soundControl.getInstance().playSpeedUpArea();
+		sound.playSpeedUpArea();
 		scene.Hud.gamePause();
 		scene.Pause.Button_Resume();
 		Assert.True(zone.isPlaying);
-		soundControl.getInstance().closedSpeedUpArea();
-		soundControl.getInstance().playSlowDownArea();
+		sound.closedSpeedUpArea();
+		sound.playSlowDownArea();
 		scene.Hud.gamePause();
 		scene.Pause.Button_Resume();
 		Assert.False(zone.isPlaying);
