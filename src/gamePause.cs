@@ -37,14 +37,13 @@ public class gamePause : MonoBehaviour {
 			player.GetComponent<Rigidbody>().isKinematic = true;
 			RoadBoth.m_roadboth.RoadbothEvent();
 			RoadBoth.m_roadboth.ResetCarPos();
-			
+			Gameinfo.m_gameinfo.Savedistance(player.transform.position.z);
+			SwitchAchevement.achevement(24, Gameinfo.m_gameinfo.LoadMaxDistance());
 			
 			GameState.m_currentState = GameState._currentState.GameStart;
 			UIEvent.m_UIevent.UI_change();
 			JoyEvent.m_joyevent.Reset();
 			
-			Gameinfo.m_gameinfo.Savedistance(player.transform.position.z);
-			SwitchAchevement.achevement(24, Gameinfo.m_gameinfo.LoadMaxDistance());
     }
 
     public void Button_Resume(){

@@ -55,9 +55,11 @@ public class ScreenTests : GameTest
 	{
 		StartRace();
 		EngineHost.RunSeconds(2);
+		int z = (int)scene.Car.transform.position.z;
 		scene.Hud.gamePause();
 		scene.Pause.Button_Restart();
 		Assert.Equal(0, scene.Car.transform.position.z);
+		Assert.Equal(z, Gameinfo.m_gameinfo.LoadMaxDistance());
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(scene.Panels[5].activeSelf);
 		Assert.Equal(2, scene.Hud._TimeCounterNum);
