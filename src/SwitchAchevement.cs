@@ -280,7 +280,7 @@ public class SwitchAchevement : MonoBehaviour {
 				int buycar = 0;
 				for(int i=1;i<=7;i++)
 				{
-					if(Gameinfo.m_gameinfo.LoadBuycar(buycar) == 1)
+					if(Gameinfo.m_gameinfo.LoadBuycar(i) == 1)
 					{
 						buycar++;
 					}

@@ -71,6 +71,11 @@ public class MiscTests : GameTest
 		Gameinfo.m_gameinfo.SaveMoney(6000);
 		Assert.Equal(new[] { 36 }, Won(() => SwitchAchevement.achevement(37)));
 		Assert.Equal(new[] { 37 }, Won(() => SwitchAchevement.achevement(36)));
+		for (int car = 1; car <= 7; car++)
+		{
+			PlayerPrefs.SetInt("Buycar" + car, 1);
+		}
+		Assert.Equal(new[] { 35 }, Won(() => SwitchAchevement.achevement(35)));
 
 		Assert.Equal(new[] { 2 }, Won(() => SwitchAchevement.achevement(2)));
 		Assert.Empty(Won(() => SwitchAchevement.achevement(2)));
