@@ -18,6 +18,7 @@ public class SuperRename : MonoBehaviour {
 		
 		if(isstart){
 			
+			isstart = false ;
 			StartCoroutine(Rename());
 
 		}
@@ -27,7 +28,7 @@ public class SuperRename : MonoBehaviour {
 	IEnumerator Rename(){
 		
 
-		for ( int i = 0 ; i < Objnum ; i ++){
+		for ( int i = 0 ; i < Objnum && GameObject.Find(Currentstring) != null ; i ++){
 
 			string _WrittenName = WanttochangeString + i.ToString();
 

@@ -275,6 +275,7 @@ public class MiscTests : GameTest
 		Assert.Contains("kkk-----------------", log.ToString());
 
 		rename.gameObject.SendMessage("OnDrawGizmos");
+		rename.gameObject.SendMessage("OnDrawGizmos");
 		EngineHost.Steps(3);
 		Assert.NotNull(GameObject.Find("Pylon0"));
 		Assert.NotNull(GameObject.Find("Pylon2"));
