@@ -132,9 +132,8 @@ public class soundControl : MonoBehaviour
 	/// 通过界面按钮 来开关音乐 这个方法是在主界面附属的脚本添加的
 	/// </summary>
 	public void PlayOrClosePoliceCarBybtn(){
-		// GetInt returns 0 for a missing key, so the first press without a stored value turns the
-		// siren on and stores 1.
-		if (PlayerPrefs.GetInt ("POLICECAR") == 1) {
+		// A missing key means the siren is on, as in playPoliceCarSound, so the first press turns it off.
+		if (PlayerPrefs.GetInt ("POLICECAR", 1) == 1) {
 			PoliceCarSource.Stop ();
 			PlayerPrefs.SetInt ("POLICECAR", 0);
 		} else {
@@ -390,8 +389,8 @@ public class soundControl : MonoBehaviour
 	/// 继续播放所有的声音，当游戏继续之前暂停的音乐的时候会用到
 	/// </summary>
 	public void resumeAllSound(){
-		// Nothing resumes while effects are disabled. The siren comes back based on the stored
-		// preference, not on a pause flag.
+		// Nothing resumes while effects are disabled. The siren comes back only if the pause caught
+		// it and the stored preference (on when missing) still wants it.
 		if (allSoundTurnOff) {
 			if (isCarSpeedUpSourcePause) {
 				carSpeedUpSource.Play ();
@@ -423,7 +422,7 @@ public class soundControl : MonoBehaviour
 			if (isMagnetPropsSourcePause) {
 				magnetPropsSource.Play ();
 			}
-			if (PoliceCarSource && PlayerPrefs.GetInt ("POLICECAR") == 1) {
+			if (PoliceCarSource && isPoliceCarSourceePause && PlayerPrefs.GetInt ("POLICECAR", 1) == 1) {
 				PoliceCarSource.Play ();
 			}
 		}

@@ -150,6 +150,10 @@ public class MiscTests : GameTest
 		sound.pauseAllSound();
 		sound.resumeAllSound();
 		Assert.False(siren.isPlaying);
+		PlayerPrefs.SetInt("POLICECAR", 1);
+		sound.pauseAllSound();
+		sound.resumeAllSound();
+		Assert.False(siren.isPlaying);
 		Assert.True(zone.isPlaying);
 		sound.pauseAllSound();
 		sound.setAllSoundTurnOff(false);
