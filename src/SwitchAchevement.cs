@@ -96,7 +96,7 @@ public class SwitchAchevement : MonoBehaviour {
 			{
 				int lamps = PlayerPrefs.GetInt("Use the fog lamps 5 times");
 				lamps++;
-				if(lamps == 5)
+				if(lamps >= 5)
 				{
 					PlayerPrefs.SetInt("mission5",1);
 					UIAchievement._UIAchievement.pushAchievementToList(num);
@@ -218,8 +218,8 @@ public class SwitchAchevement : MonoBehaviour {
 			}
 			else//不是第一次打开，直接中断
 			{
-				Gameinfo.m_gameinfo.achievement_title[25] = "oh,boy!["+distance.ToString()+"/10000]";
-				PlayerPrefs.SetString("mission25text" , "oh,boy!["+distance.ToString()+"/10000]");
+				Gameinfo.m_gameinfo.achievement_title[25] = "oh,boy!["+(distance/1000).ToString()+"/10000]";
+				PlayerPrefs.SetString("mission25text" , "oh,boy!["+(distance/1000).ToString()+"/10000]");
 			}
 			break;
 		case 28://追求宇宙的终极真理
@@ -458,7 +458,7 @@ public class SwitchAchevement : MonoBehaviour {
 			}
 			float i = PlayerPrefs.GetFloat("GameTime");
 			Gameinfo.m_gameinfo.achievement_title[27] = "play!![0"+(i/60).ToString()+"/120]";
-			PlayerPrefs.SetString("mission27text" , "play!![0/120]" );
+			PlayerPrefs.SetString("mission27text" , Gameinfo.m_gameinfo.achievement_title[27] );
 			break;
 		
 

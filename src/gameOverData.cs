@@ -143,6 +143,7 @@ public class gameOverData : MonoBehaviour {
 
     public void button_Video1()
     {
+		RiseSdkListener.OnAdEvent -= OnGameOverSuccess;
 		RiseSdkListener.OnAdEvent += OnGameOverSuccess;
         RiseSdk.Instance.ShowRewardAd (100);
 

@@ -58,6 +58,7 @@ public class testGold : MonoBehaviour
                 if (this.gameObject.transform.position.z < targetcar.position.z + 3f)
                 {
                     Destroy(this.gameObject);
+                    isMove = false;
                     JoyEvent.m_joyevent.Recordgold();
 
                 }
