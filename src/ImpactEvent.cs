@@ -8,7 +8,7 @@ public class ImpactEvent : MonoBehaviour {
 
 	public static ImpactEvent m_impactevent;
 	//撞击提示显示中，道具不可使用
-	public static bool isppp;
+	public static bool isHitShowing;
 	public float _HitShowTime = 1f;
 
 	void Awake () {
@@ -23,7 +23,7 @@ public class ImpactEvent : MonoBehaviour {
 			soundControl.getInstance().playCarHurtSound();
 		}
 		UIHUD._UIHUD.showRedAlert();
-		isppp = true;
+		isHitShowing = true;
 		Invoke("hitOver", _HitShowTime);
 
 		car._CarLife = heavy ? 0 : Mathf.Max(car._CarLife - 1, 0);
@@ -41,7 +41,7 @@ public class ImpactEvent : MonoBehaviour {
 	}
 
 	void hitOver (){
-		isppp = false;
+		isHitShowing = false;
 		UIHUD._UIHUD.hideRedAlert();
 	}
 }

@@ -146,7 +146,7 @@ public class UIHUD : MonoBehaviour
 	public void Button_FogLight() {
 		// -1 means the start countdown has finished.
 		if(Gameinfo.m_gameinfo.Load_joynum(0)>0 && _TimeCounterNum == -1) {
-			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z>-0.2f && !ImpactEvent.isppp)
+			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z>-0.2f && !ImpactEvent.isHitShowing)
 			{     
 				UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>().isLight = true;
 				
@@ -164,7 +164,7 @@ public class UIHUD : MonoBehaviour
 	public void Button_Shield() {
 		// A second shield cannot start while one is active.
 		if(Gameinfo.m_gameinfo.Load_joynum(1)>0 && !JoyEvent.UseSheild && _TimeCounterNum == -1) {
-			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z>-0.2f && !ImpactEvent.isppp)
+			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z>-0.2f && !ImpactEvent.isHitShowing)
 			{  
 				SwitchAchevement.achevement(2);
 				SwitchAchevement.achevement(3);

@@ -35,7 +35,7 @@ public class RaceScene
 		JoyEvent.isadd = false;
 		JoyEvent.UseSheild = false;
 		JoyEvent.UseFogLight = false;
-		ImpactEvent.isppp = false;
+		ImpactEvent.isHitShowing = false;
 		QuitEnter.quitTime = 0;
 		SwitchAchevement.ResetAchevementDate();
 		RiseSdk.ViewerAction = RiseSdk.AdEventType.CloseSuccess;
