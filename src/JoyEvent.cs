@@ -8,7 +8,7 @@ public class JoyEvent : MonoBehaviour {
 
 	public static JoyEvent m_joyevent;
 	//磁铁开启
-	public static bool isadd;
+	public static bool isMagnetOn;
 	public static bool UseSheild;
 	//雾天
 	public static bool UseFogLight;
@@ -45,7 +45,7 @@ public class JoyEvent : MonoBehaviour {
 	}
 
 	public void resetMagnet (){
-		isadd = false;
+		isMagnetOn = false;
 		magnetTime = 0;
 	}
 

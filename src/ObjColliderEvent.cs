@@ -30,8 +30,8 @@ public class ObjColliderEvent : MonoBehaviour {
 
 		} else if (other.GetComponent<Collider>().tag == "citie") {
 
-			// RoadBoth.Update passes isadd to GetMagnet every frame.
-			JoyEvent.isadd = true;
+			// RoadBoth.Update passes isMagnetOn to GetMagnet every frame.
+			JoyEvent.isMagnetOn = true;
 			DestroyObject (other.GetComponent<Collider>().gameObject);
 
 			UIHUD._UIHUD.showMagnet();

@@ -32,7 +32,7 @@ public class RoadBoth : MonoBehaviour {
 			//Constant update 
 			NewRoadSet(Isboth);
 			//Instantiate gold and magnet
-			JoyEvent.m_joyevent.GetMagnet(15f,JoyEvent.isadd);
+			JoyEvent.m_joyevent.GetMagnet(15f,JoyEvent.isMagnetOn);
 			//Instantiate sheild
 			JoyEvent.m_joyevent.SheildEvent(15f,JoyEvent.UseSheild);
 			//Instantiate fog light

@@ -12,7 +12,7 @@ public class goldsMove : MonoBehaviour {
 
 	private void OnTriggerEnter(Collider other){
 		if(other.GetComponent<Collider>().tag == "gold"){
-			other.GetComponent<Collider>().gameObject.GetComponent<testGold>().isMove =  JoyEvent.isadd ? true : false;
+			other.GetComponent<Collider>().gameObject.GetComponent<testGold>().isMove =  JoyEvent.isMagnetOn ? true : false;
 		}
 	}
 }

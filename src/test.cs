@@ -14,12 +14,12 @@ public class test : MonoBehaviour
     {
         RaycastHit hitinfo;
         // Casts a sphere of radius 10 forward up to 10 units; any "gold" collider hit sets
-        // JoyEvent.isadd every frame it stays hit.
+        // JoyEvent.isMagnetOn every frame it stays hit.
         if (Physics.SphereCast(this.transform.position, 10, this.transform.TransformDirection(Vector3.forward), out hitinfo, 10))
         {
             if (hitinfo.collider.tag == "gold")
             {
-                JoyEvent.isadd = true;
+                JoyEvent.isMagnetOn = true;
             }
         }
     }

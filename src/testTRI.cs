@@ -18,7 +18,7 @@ public class testTRI : MonoBehaviour {
 			if (other.GetComponent<Collider>().tag == "npc")
 			{
 				print("kkk-----------------");
-				if (JoyEvent.isadd)
+				if (JoyEvent.isMagnetOn)
 				{
 				}
 			}

@@ -32,7 +32,7 @@ public class RaceScene
 	{
 		EngineHost.Reset();
 		GameState.m_currentState = GameState._currentState.Setup;
-		JoyEvent.isadd = false;
+		JoyEvent.isMagnetOn = false;
 		JoyEvent.UseSheild = false;
 		JoyEvent.UseFogLight = false;
 		ImpactEvent.isHitShowing = false;

@@ -165,7 +165,7 @@ public class RaceTests : GameTest
 
 		Place(scene.Magnet, 0, 20);
 		EngineHost.Steps(15);
-		Assert.True(JoyEvent.isadd);
+		Assert.True(JoyEvent.isMagnetOn);
 		Assert.True(scene.Hud._ProgressMagnet.activeSelf);
 		string coins = (scene.Hud._Coins + 1).ToString();
 		coin = Place(scene.Gold, 5, 100);
@@ -176,14 +176,14 @@ public class RaceTests : GameTest
 		Assert.InRange(scene.Hud._ProgressMagnet.GetComponent<UIProgressBar>().value, 0.45f, 0.55f);
 		EngineHost.RunSeconds(8);
 		Assert.False(scene.Hud._ProgressMagnet.activeSelf);
-		Assert.False(JoyEvent.isadd);
+		Assert.False(JoyEvent.isMagnetOn);
 
 		GameObject probe = new GameObject("Probe");
 		probe.transform.position = new Vector3(100, 0.7f, scene.Car.transform.position.z);
 		probe.AddComponent<test>();
 		Place(scene.Gold, 100, 15);
 		EngineHost.Step();
-		Assert.True(JoyEvent.isadd);
+		Assert.True(JoyEvent.isMagnetOn);
 	}
 
 	[Fact]
