@@ -11,7 +11,7 @@ public class JoyEvent : MonoBehaviour {
 	public static bool isMagnetOn;
 	public static bool UseSheild;
 	//雾天
-	public static bool UseFogLight;
+	public static bool isFoggy;
 	public GameObject _Gold;
 	public GameObject _Magnet;
 	//每段路的金币排数，每排的金币数
@@ -88,14 +88,14 @@ public class JoyEvent : MonoBehaviour {
 		{
 			soundControl.getInstance().playFogLightProps();
 		}
-		if (UseFogLight){
+		if (isFoggy){
 			clearFog();
 		}
 	}
 
 	void clearFog (){
 		UIHUD._UIHUD.clearFog();
-		UseFogLight = false;
+		isFoggy = false;
 		fogTime = 0;
 	}
 
@@ -132,7 +132,7 @@ public class JoyEvent : MonoBehaviour {
 		resetMagnet();
 		UseSheild = false;
 		shieldTime = 0;
-		UseFogLight = false;
+		isFoggy = false;
 		fogTime = 0;
 		UIHUD._UIHUD.hideMagNet();
 		UIHUD._UIHUD.hideFog();

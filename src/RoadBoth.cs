@@ -36,7 +36,7 @@ public class RoadBoth : MonoBehaviour {
 			//Instantiate sheild
 			JoyEvent.m_joyevent.SheildEvent(15f,JoyEvent.UseSheild);
 			//Instantiate fog light
-			JoyEvent.m_joyevent.FogLightEvent(20f,JoyEvent.UseFogLight);
+			JoyEvent.m_joyevent.FogLightEvent(20f,JoyEvent.isFoggy);
 		}
 
 	}
@@ -166,7 +166,7 @@ public class RoadBoth : MonoBehaviour {
 
 			Isboth = false ;
 
-			if(JoyEvent.UseFogLight== false){
+			if(JoyEvent.isFoggy== false){
 				
 				StartCoroutine (Randontime());
 			
@@ -196,7 +196,7 @@ public class RoadBoth : MonoBehaviour {
 
 	public void FogBothEvent(){
 		
-		JoyEvent.UseFogLight = true ;
+		JoyEvent.isFoggy = true ;
 		
 	}
 
@@ -211,7 +211,7 @@ public class RoadBoth : MonoBehaviour {
 		// Fog turns on only if the game is still in GameStart after the wait.
 		if(GameState.m_currentState == GameState._currentState.GameStart){
 					
-			JoyEvent.UseFogLight = true ;
+			JoyEvent.isFoggy = true ;
 			
 		}
 

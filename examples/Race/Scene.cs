@@ -34,7 +34,7 @@ public class RaceScene
 		GameState.m_currentState = GameState._currentState.Setup;
 		JoyEvent.isMagnetOn = false;
 		JoyEvent.UseSheild = false;
-		JoyEvent.UseFogLight = false;
+		JoyEvent.isFoggy = false;
 		ImpactEvent.isHitShowing = false;
 		QuitEnter.quitTime = 0;
 		SwitchAchevement.ResetAchevementDate();

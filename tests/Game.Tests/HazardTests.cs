@@ -157,7 +157,7 @@ public class HazardTests : GameTest
 
 		scene.Hud.Button_FogLight();
 		Assert.True(car.isLight);
-		Assert.False(JoyEvent.UseFogLight);
+		Assert.False(JoyEvent.isFoggy);
 		Assert.Equal(Direction.Reverse, scene.Hud._Fog.GetComponent<TweenAlpha>().direction);
 		Assert.True(Playing("foglightPropsSource"));
 		Assert.Equal(0, info.Load_joynum(0));
