@@ -75,46 +75,46 @@ public class RoadBoth : MonoBehaviour {
 	/// <summary>
 	/// Roads the one.
 	/// </summary>
-	/// <param name="m_PreviousCarIndex_main">main road index.</param>
-	/// <param name="m_PreviousCarIndex_assistant">assistant road index.</param>
+	/// <param name="m_PreviousRoadIndex_main">main road index.</param>
+	/// <param name="m_PreviousRoadIndex_assistant">assistant road index.</param>
 	/// <param name="m_Previous500Index">500 index.</param>
 	/// <param name="times">Times.</param>
-	void BothRoadOne ( int m_PreviousCarIndex_main , int m_PreviousCarIndex_assistant , int m_Previous500Index , int times){
+	void BothRoadOne ( int m_PreviousRoadIndex_main , int m_PreviousRoadIndex_assistant , int m_Previous500Index , int times){
 		
 		//frist build road
 		if (_bothTimes == 0) {
 			
 			//Main Road index
-			int CarbodyIndex = UnityEngine.Random.Range( 0 , 4 ); 
+			int roadIndex = UnityEngine.Random.Range( 0 , 4 ); 
 			
-			// Range with ints excludes the max, so CarbodyIndex is 0..3 and the next index is at
+			// Range with ints excludes the max, so roadIndex is 0..3 and the next index is at
 			// most 4.
-			int CarbodyIndex_next = CarbodyIndex + 1 ;
+			int roadIndex_next = roadIndex + 1 ;
 			
-			if (CarbodyIndex_next >= OBJBuild.m_roadbuild.roadArr_assistant.Length ) {
+			if (roadIndex_next >= OBJBuild.m_roadbuild.roadArr_assistant.Length ) {
 				
-				CarbodyIndex_next = 0 ;
+				roadIndex_next = 0 ;
 				
 			}
 			
-			int _500_distance_index = CarbodyIndex ;
+			int _500_distance_index = roadIndex ;
 			
 			//Main road Position
-			OBJBuild.m_roadbuild.roadArr_main[CarbodyIndex].position = new Vector3( 0, 0 , 2500 * times);
+			OBJBuild.m_roadbuild.roadArr_main[roadIndex].position = new Vector3( 0, 0 , 2500 * times);
 
-			_Road_one = OBJBuild.m_roadbuild.roadArr_main[CarbodyIndex] ;
+			_Road_one = OBJBuild.m_roadbuild.roadArr_main[roadIndex] ;
 			 
 			//500 Distance road position
 			OBJBuild.m_roadbuild.road500M[_500_distance_index].position = _Road_one.position + _Road_one.transform.TransformDirection( Vector3.forward * 1000 ) ;
 			//Assistant road Position
 
-			OBJBuild.m_roadbuild.roadArr_assistant[CarbodyIndex_next].position = _Road_one.position + _Road_one.transform.TransformDirection( Vector3.forward * 1500 ) ;
+			OBJBuild.m_roadbuild.roadArr_assistant[roadIndex_next].position = _Road_one.position + _Road_one.transform.TransformDirection( Vector3.forward * 1500 ) ;
 
-			_Road_two = OBJBuild.m_roadbuild.roadArr_assistant[CarbodyIndex_next] ;
+			_Road_two = OBJBuild.m_roadbuild.roadArr_assistant[roadIndex_next] ;
 
-			_road_one_index = CarbodyIndex;
+			_road_one_index = roadIndex;
 
-			_road_two_index = CarbodyIndex_next;
+			_road_two_index = roadIndex_next;
 
 			_road_500_index = _500_distance_index;
 
@@ -125,34 +125,34 @@ public class RoadBoth : MonoBehaviour {
 		else {
 			
 			//assistant Road index
-			int CarbodyIndex = m_PreviousCarIndex_assistant;
+			int roadIndex = m_PreviousRoadIndex_assistant;
 
-			int CarbodyIndex_next = CarbodyIndex + 1 ;
+			int roadIndex_next = roadIndex + 1 ;
 
-			if (CarbodyIndex_next >= OBJBuild.m_roadbuild.roadArr_assistant.Length ) {
+			if (roadIndex_next >= OBJBuild.m_roadbuild.roadArr_assistant.Length ) {
 				
-				CarbodyIndex_next = 0 ;
+				roadIndex_next = 0 ;
 				
 			}
 			
-			int _500_distance_index = CarbodyIndex_next ;
+			int _500_distance_index = roadIndex_next ;
 			
 			//Main road Position
-			OBJBuild.m_roadbuild.roadArr_main[CarbodyIndex].position = new Vector3( 0, 0 , 2500 * times);
+			OBJBuild.m_roadbuild.roadArr_main[roadIndex].position = new Vector3( 0, 0 , 2500 * times);
 			
-			_Road_one = OBJBuild.m_roadbuild.roadArr_main[CarbodyIndex] ;
+			_Road_one = OBJBuild.m_roadbuild.roadArr_main[roadIndex] ;
 			
 			//500 Distance road position
 			OBJBuild.m_roadbuild.road500M[_500_distance_index].position = _Road_one.position + _Road_one.transform.TransformDirection( Vector3.forward * 1000 ) ;
 			//Assistant road Position
 			
-			OBJBuild.m_roadbuild.roadArr_assistant[CarbodyIndex_next].position = _Road_one.position + _Road_one.transform.TransformDirection( Vector3.forward * 1500 ) ;
+			OBJBuild.m_roadbuild.roadArr_assistant[roadIndex_next].position = _Road_one.position + _Road_one.transform.TransformDirection( Vector3.forward * 1500 ) ;
 			
-			_Road_two = OBJBuild.m_roadbuild.roadArr_assistant[CarbodyIndex_next] ;
+			_Road_two = OBJBuild.m_roadbuild.roadArr_assistant[roadIndex_next] ;
 
-			_road_one_index = CarbodyIndex;
+			_road_one_index = roadIndex;
 			
-			_road_two_index = CarbodyIndex_next;
+			_road_two_index = roadIndex_next;
 			
 			_road_500_index = _500_distance_index;
 			
