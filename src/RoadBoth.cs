@@ -168,7 +168,7 @@ public class RoadBoth : MonoBehaviour {
 
 			if(JoyEvent.isFoggy== false){
 				
-				StartCoroutine (Randontime());
+				StartCoroutine (RandomTime());
 			
 			}
 			
@@ -201,12 +201,12 @@ public class RoadBoth : MonoBehaviour {
 	}
 
 
-	public IEnumerator Randontime(){
+	public IEnumerator RandomTime(){
 		
 		// With the int overload this yields 25..39 seconds.
-		float _Randontime = Random.Range(25 , 40) ;
+		float _RandomTime = Random.Range(25 , 40) ;
 
-		yield return new WaitForSeconds(_Randontime) ;
+		yield return new WaitForSeconds(_RandomTime) ;
 
 		// Fog turns on only if the game is still in GameStart after the wait.
 		if(GameState.m_currentState == GameState._currentState.GameStart){
