@@ -25,7 +25,7 @@ public class ObjColliderEvent : MonoBehaviour {
 			// Sounds play only when Load_SwitchSound returns 0.
 			if(Gameinfo.m_gameinfo.Load_SwitchSound() == 0)
 			{
-				soundControl.m_soundCountrol.playGetCoinSound();
+				soundControl.m_soundControl.playGetCoinSound();
 			}
 
 		} else if (other.GetComponent<Collider>().tag == "citie") {

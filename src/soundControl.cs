@@ -42,7 +42,7 @@ public class soundControl : MonoBehaviour
 	public bool isDriftMusic = false;			
 	//m_soundControl在被销毁后会将其设置为null,当销毁第二次销毁后 m_soundControl仍为null 
 	//如果不用static修饰 第二次会去创建第二个soundControl m_soundControl的数据会变成最新的那个由于销毁了 所以第一个声音就在电脑中找不到
-	public static soundControl m_soundCountrol;
+	public static soundControl m_soundControl;
 
 	private bool isCarSpeedUpSourcePause = false;
 	private bool isCarWaitSourcePause = false;
@@ -53,12 +53,12 @@ public class soundControl : MonoBehaviour
 	private bool isShieldPropsSourcePause = false;
 	private bool isFoglightPropsSourcePause = false;
 	private bool isMagnetPropsSourcePause = false;
-	private bool isPoliceCarSourceePause = false;
+	private bool isPoliceCarSourcePause = false;
 	//初始化声音控制器
 	void Start ()
 	{
 		//将此控制器指向自己
-		m_soundCountrol = this;
+		m_soundControl = this;
 		// Every looping sound gets its own AudioSource so several can play at once. They exist
 		// only after Start, so calling these methods earlier hits null sources.
 		PoliceCarSource = gameObject.AddComponent<AudioSource>();
@@ -107,7 +107,7 @@ public class soundControl : MonoBehaviour
 	/// </summary>
 	/// <returns>The instance.</returns>
 	public static soundControl getInstance(){
-		return m_soundCountrol;
+		return m_soundControl;
 	}
 	
 	/// <summary>
@@ -346,7 +346,7 @@ public class soundControl : MonoBehaviour
 
 		if (PoliceCarSource && PoliceCarSource.isPlaying) {
 			PoliceCarSource.Pause ();
-			isPoliceCarSourceePause = true;
+			isPoliceCarSourcePause = true;
 		}
 
 	}
@@ -422,12 +422,12 @@ public class soundControl : MonoBehaviour
 			if (isMagnetPropsSourcePause) {
 				magnetPropsSource.Play ();
 			}
-			if (PoliceCarSource && isPoliceCarSourceePause && PlayerPrefs.GetInt ("POLICECAR", 1) == 1) {
+			if (PoliceCarSource && isPoliceCarSourcePause && PlayerPrefs.GetInt ("POLICECAR", 1) == 1) {
 				PoliceCarSource.Play ();
 			}
 		}
 		isCarSpeedUpSourcePause = isCarWaitSourcePause = isCarDriftSourcePause = isSpeedUPAreaSourcePause = isSlowDownAreaSourcePause = false;
-		isCarHurtSourcePause = isShieldPropsSourcePause = isFoglightPropsSourcePause = isMagnetPropsSourcePause = isPoliceCarSourceePause = false;
+		isCarHurtSourcePause = isShieldPropsSourcePause = isFoglightPropsSourcePause = isMagnetPropsSourcePause = isPoliceCarSourcePause = false;
 	}
 
 	/// <summary>
