@@ -9,16 +9,16 @@ public class ObjColliderEvent : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other) {
 		 
-		if (other.GetComponent<Collider>().tag == "BothRoad"){// bothroad
+		if (other.tag == "BothRoad"){// bothroad
 			
 			RoadBoth.m_roadboth.RoadbothEvent();
 			
 			print ("生成赛道");
 			
 		}
-		if (other.GetComponent<Collider>().tag == "gold") {
+		if (other.tag == "gold") {
 			
-			Destroy(other.GetComponent<Collider>().gameObject);
+			Destroy(other.gameObject);
 			
 			JoyEvent.m_joyevent.Recordgold();
 
@@ -28,11 +28,11 @@ public class ObjColliderEvent : MonoBehaviour {
 				soundControl.m_soundControl.playGetCoinSound();
 			}
 
-		} else if (other.GetComponent<Collider>().tag == "citie") {
+		} else if (other.tag == "citie") {
 
 			// RoadBoth.Update passes isMagnetOn to GetMagnet every frame.
 			JoyEvent.isMagnetOn = true;
-			DestroyObject (other.GetComponent<Collider>().gameObject);
+			DestroyObject (other.gameObject);
 
 			UIHUD._UIHUD.showMagnet();
 
@@ -47,13 +47,13 @@ public class ObjColliderEvent : MonoBehaviour {
 		}
 
 		// 车辆触发小地块时，刷新新的车辆
-		if(other.GetComponent<Collider>().tag == "area"){
+		if(other.tag == "area"){
 			produceAICar.getInstance().newCars() ;// 播放音效在该脚本
 		}
 
 		#region 速度区域，作弊地区检测
 
-		if(other.GetComponent<Collider>().tag == "speedUPArea")
+		if(other.tag == "speedUPArea")
 		{
 			// 播放音效
 			if(Gameinfo.m_gameinfo.Load_SwitchSound()==0)
@@ -66,7 +66,7 @@ public class ObjColliderEvent : MonoBehaviour {
 
 			SwitchAchevement.achevement(19);
 		}
-		else if(other.GetComponent<Collider>().tag == "slowDownArea")
+		else if(other.tag == "slowDownArea")
 		{
 			// 播放音效
 			if(Gameinfo.m_gameinfo.Load_SwitchSound()==0)
@@ -83,9 +83,9 @@ public class ObjColliderEvent : MonoBehaviour {
 
 		// The shield skips the crash entirely. A body mass of exactly 100 passes true to
 		// Triggervent, and any other mass passes false.
-		if (other.GetComponent<Collider>().tag == "AI" &&!JoyEvent.UseSheild ){
+		if (other.tag == "AI" &&!JoyEvent.UseSheild ){
 			
-			if(other.GetComponent<Collider>().GetComponent<Rigidbody>().mass == 100)
+			if(other.GetComponent<Rigidbody>().mass == 100)
 			{
 				ImpactEvent.m_impactevent.Triggervent(true);
 			}
@@ -96,8 +96,8 @@ public class ObjColliderEvent : MonoBehaviour {
 
 			// Once the collider is no longer a trigger, the car cannot fire OnTriggerEnter again,
 			// and it falls under gravity.
-			other.GetComponent<Collider>().gameObject.GetComponent<BoxCollider>().isTrigger = false;
-			other.GetComponent<Collider>().gameObject.GetComponent<Rigidbody>().useGravity = true;
+			other.gameObject.GetComponent<BoxCollider>().isTrigger = false;
+			other.gameObject.GetComponent<Rigidbody>().useGravity = true;
 			
 		}
 
@@ -106,22 +106,22 @@ public class ObjColliderEvent : MonoBehaviour {
 
 	void OnTriggerExit(Collider other) {
 
-		if(other.GetComponent<Collider>().tag == "area")
+		if(other.tag == "area")
 		{
 			// Area tiles are removed as the rider leaves them. Entering one spawns new cars.
-			DestroyObject (other.GetComponent<Collider>().gameObject);//销毁生成地块
+			DestroyObject (other.gameObject);//销毁生成地块
 		}
 
 		#region 速度区域，作弊地区合三金
 
-		if(other.GetComponent<Collider>().tag == "speedUPArea")
+		if(other.tag == "speedUPArea")
 		{
 			// 播放音效
 			soundControl.getInstance().closedSpeedUpArea() ;
 
 			gameObject.GetComponent<CarControl>().setIsSuperAcceleration(false);
 		}
-		else if(other.GetComponent<Collider>().tag == "slowDownArea")
+		else if(other.tag == "slowDownArea")
 		{
 			// 播放音效
 			soundControl.getInstance().closedSlowDownArea() ;

@@ -11,8 +11,8 @@ public class goldsMove : MonoBehaviour {
 	}
 
 	private void OnTriggerEnter(Collider other){
-		if(other.GetComponent<Collider>().tag == "gold"){
-			other.GetComponent<Collider>().gameObject.GetComponent<testGold>().isMove =  JoyEvent.isMagnetOn ? true : false;
+		if(other.tag == "gold"){
+			other.gameObject.GetComponent<testGold>().isMove =  JoyEvent.isMagnetOn;
 		}
 	}
 }

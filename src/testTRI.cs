@@ -15,7 +15,7 @@ public class testTRI : MonoBehaviour {
 	{
 			// OnTriggerEnter needs a trigger collider, and only colliders tagged "npc" print the
 			// message.
-			if (other.GetComponent<Collider>().tag == "npc")
+			if (other.tag == "npc")
 			{
 				print("kkk-----------------");
 				if (JoyEvent.isMagnetOn)
