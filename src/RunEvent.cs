@@ -34,8 +34,6 @@ public class RunEvent : MonoBehaviour {
 
 		GetComponent<Rigidbody>().useGravity = true;
 
-		float horizontalMove = Input.GetAxis("Horizontal");
-
 		GetComponent<Rigidbody>().velocity =  Vector3.forward * _enginePower;
 
 

@@ -4,10 +4,9 @@ public class print : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		float atan = Mathf.Atan(0);
 		// Inside this class, print resolves to MonoBehaviour.print, which logs Mathf.Atan(0), that
 		// is 0.
-		print(atan);
+		print(Mathf.Atan(0));
 	}
 	
 	// Update is called once per frame

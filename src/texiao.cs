@@ -13,7 +13,7 @@ public class texiao : MonoBehaviour {
 	void Start () {
 		// The sheet is one row of frameNumber frames, and a frameNumber of 0 would divide by zero.
 		// At speed 1 the loop takes one second.
-		frameRate= ((float)1)/frameNumber;
+		frameRate= 1f/frameNumber;
 	}
 	
 	// Update is called once per frame
@@ -23,6 +23,6 @@ public class texiao : MonoBehaviour {
 		Myindex = (int)(myTime*frameNumber)  ;
 		index = Myindex%frameNumber;
 		GetComponent<Renderer>().material.mainTextureScale=new Vector2( frameRate,1);
-		GetComponent<Renderer>().material.mainTextureOffset=new Vector2((float)(index*frameRate),0);
+		GetComponent<Renderer>().material.mainTextureOffset=new Vector2(index*frameRate,0);
 	}
 }
