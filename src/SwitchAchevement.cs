@@ -79,15 +79,15 @@ public class SwitchAchevement : MonoBehaviour {
 		case 4://无忧无虑睡觉
 			if(PlayerPrefs.GetInt("mission4") == 0)
 			{
-				int moneynum = Gameinfo.m_gameinfo.Load_joynum(1);
-				if(moneynum == 50)
+				int shieldnum = Gameinfo.m_gameinfo.Load_joynum(1);
+				if(shieldnum == 50)
 				{
 					PlayerPrefs.SetInt("mission4",1);
 					UIAchievement._UIAchievement.pushAchievementToList(num);
 					Gameinfo.m_gameinfo.SaveMoney(int.Parse(Gameinfo.m_gameinfo.achievement_gold[num]));
 				}
-				Gameinfo.m_gameinfo.achievement_title[4] = "Sleep without any anxiety ["+moneynum.ToString()+"/50]";
-				PlayerPrefs.SetString("mission4text" , "Sleep without any anxiety ["+moneynum.ToString()+"/50]");
+				Gameinfo.m_gameinfo.achievement_title[4] = "Sleep without any anxiety ["+shieldnum.ToString()+"/50]";
+				PlayerPrefs.SetString("mission4text" , "Sleep without any anxiety ["+shieldnum.ToString()+"/50]");
 			}
 
 			break;
@@ -456,8 +456,8 @@ public class SwitchAchevement : MonoBehaviour {
 					PlayerPrefs.SetFloat("GameTime" , value);
 				}
 			}
-			float i = PlayerPrefs.GetFloat("GameTime");
-			Gameinfo.m_gameinfo.achievement_title[27] = "play!![0"+(i/60).ToString()+"/120]";
+			float gameTime = PlayerPrefs.GetFloat("GameTime");
+			Gameinfo.m_gameinfo.achievement_title[27] = "play!![0"+(gameTime/60).ToString()+"/120]";
 			PlayerPrefs.SetString("mission27text" , Gameinfo.m_gameinfo.achievement_title[27] );
 			break;
 		

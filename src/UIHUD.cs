@@ -350,12 +350,12 @@ public class UIHUD : MonoBehaviour
 	public void showAddScore(int lineID) {
 		// Labels are stored as three rounds of three lanes: index = round*3 + lane. Example: lane
 		// 1, round 2 gives 7. This needs 9 labels and lineID 0 to 2.
-		int temp = _LabelAddScoreID[lineID]*3+lineID;
-		_LabelAddScore[temp].SetActive(true);
-		_LabelAddScore[temp].GetComponent<TweenAlpha>().ResetToBeginning();
-		_LabelAddScore[temp].GetComponent<TweenAlpha>().Play();
-		_LabelAddScore[temp].GetComponent<TweenPosition>().ResetToBeginning();
-		_LabelAddScore[temp].GetComponent<TweenPosition>().Play();
+		int labelIndex = _LabelAddScoreID[lineID]*3+lineID;
+		_LabelAddScore[labelIndex].SetActive(true);
+		_LabelAddScore[labelIndex].GetComponent<TweenAlpha>().ResetToBeginning();
+		_LabelAddScore[labelIndex].GetComponent<TweenAlpha>().Play();
+		_LabelAddScore[labelIndex].GetComponent<TweenPosition>().ResetToBeginning();
+		_LabelAddScore[labelIndex].GetComponent<TweenPosition>().Play();
 		// Rotating rounds lets a new popup use a different label from the ones still animating.
 		_LabelAddScoreID[lineID]++;
 		if(_LabelAddScoreID[lineID]>2) {

@@ -13,7 +13,7 @@ public class produceProps : MonoBehaviour {
 	private int[] program3;
 	private int[] program4;
 	private int[] _program;
-	private int programCount;
+	private int programIndex;
 	public Transform player;
 	public int roadNumber;//number of road between 1 and 3
 	private int propsLength;
@@ -55,8 +55,8 @@ public class produceProps : MonoBehaviour {
 	public void startGame(){
 		// The integer Random.Range excludes its upper bound, so this gives 0 to 3 and every case
 		// below is covered.
-		programCount = Random.Range (0, 4);
-		switch (programCount) {
+		programIndex = Random.Range (0, 4);
+		switch (programIndex) {
 		case 0:
 			_program = program1;
 			break;
@@ -127,12 +127,12 @@ public class produceProps : MonoBehaviour {
 		//单条隧道的长度
 		tunnels = (RoadBoth.m_roadboth._bothTimes - 1) * 2500 + 1000;
 		//道具的类型
-		int i = Random.Range (0, 3);
+		int propType = Random.Range (0, 3);
 		//道具的长度
-		int j = Random.Range (0, 4);
-		switch (i) {
+		int lengthIndex = Random.Range (0, 4);
+		switch (propType) {
 		case 0:
-			switch (j) {
+			switch (lengthIndex) {
 			case 0:
 				propsLength = 75;
 				break;
@@ -154,14 +154,14 @@ public class produceProps : MonoBehaviour {
 				// This gives lane 1 to 3, and lane*5-10 maps it to x -5, 0 or 5.
 				roadNumber = Random.Range (1, 4); 
 				produceAICar.getInstance().specailLocation = roadNumber;
-				// Prefab index j matches the length case, so the prefab arrays need four entries
-				// ordered from shortest to longest.
-				Instantiate (speedUpPrefabs [j], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z+80 + 356f+50), Quaternion.Euler (0, 0, 0));
+				// Prefab index lengthIndex matches the length case, so the prefab arrays need four
+				// entries ordered from shortest to longest.
+				Instantiate (speedUpPrefabs [lengthIndex], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z+80 + 356f+50), Quaternion.Euler (0, 0, 0));
 	
 			}
 			break;
 		case 1:
-			switch (j) {
+			switch (lengthIndex) {
 			case 0:
 				propsLength = 70;
 				break;
@@ -178,7 +178,7 @@ public class produceProps : MonoBehaviour {
 			if (tunnels - player.position.z > 436 + propsLength + 50) {
 				roadNumber = Random.Range (1, 4); 
 				produceAICar.getInstance().specailLocation = roadNumber;
-				Instantiate (slowDownPrefabs [j], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356f+50), Quaternion.Euler (0, 0, 0));
+				Instantiate (slowDownPrefabs [lengthIndex], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356f+50), Quaternion.Euler (0, 0, 0));
 			}
 			break;
 		case 2:
