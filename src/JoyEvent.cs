@@ -134,7 +134,7 @@ public class JoyEvent : MonoBehaviour {
 		shieldTime = 0;
 		isFoggy = false;
 		fogTime = 0;
-		UIHUD._UIHUD.hideMagNet();
+		UIHUD._UIHUD.hideMagnet();
 		UIHUD._UIHUD.hideFog();
 	}
 }

@@ -30,14 +30,14 @@ public class OBJBuild : MonoBehaviour {
 
 		if ( GameState.m_currentState == GameState._currentState.Setup && !isRoadsetting ){
 		
-			SelcetOBJ();
+			SelectOBJ();
 			
 		}
 
 	}
 
 
-	void SelcetOBJ (){
+	void SelectOBJ (){
 
 		//Collect road OBJ if not yet collected
 		if ( roadArr_assistant[4] == null ){

@@ -12,7 +12,7 @@ public class UIBuyCoins : MonoBehaviour {
 	
 	
 	
-	void FiexdUpdate () {
+	void FixedUpdate () {
 		
 	}
 	

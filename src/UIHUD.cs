@@ -425,13 +425,13 @@ public class UIHUD : MonoBehaviour
 		_ProgressMagnet.GetComponent<UIProgressBar>().value = 1;
 	}
 
-	public void hideMagNet() {
+	public void hideMagnet() {
 		_ProgressMagnet.SetActive(false);
 		_ProgressMagnet.GetComponent<UIProgressBar>().value = 0;
 	}
 
 	public void refreshMagnet() {
-		// A bar at 0, as set by hideMagNet, is not polled. showMagnet sets it to 1 to start
+		// A bar at 0, as set by hideMagnet, is not polled. showMagnet sets it to 1 to start
 		// polling.
 		if(_ProgressMagnet.GetComponent<UIProgressBar>().value>0) {
 			// The remaining value is spread over 15. Example: 7.5 gives a half bar.

@@ -16,14 +16,14 @@ public class httptest : MonoBehaviour{
 	}
 
 	void Start () {
-		StartCoroutine (ConnectSever ());
+		StartCoroutine (ConnectServer ());
 	}
 	
 	// Update is called once per frame
 	void Update () {
 	}
 
-	IEnumerator ConnectSever(){
+	IEnumerator ConnectServer(){
 		mywww = new WWW (myurl);
 		
 		while (!mywww.isDone) {
@@ -37,7 +37,7 @@ public class httptest : MonoBehaviour{
 		}
 	}
 
-	IEnumerator DownDATe(){
+	IEnumerator DownloadUpdate(){
 		WWW newwww = new WWW (mystring [19]);
 		
 		while (!newwww.isDone) {
