@@ -46,14 +46,14 @@ public class Gameinfo : MonoBehaviour {
 		return PlayerPrefs.GetInt("MoneyDate");
 	}
 
-	public int LoadExpenseMoneny (){
+	public int LoadExpenseMoney (){
 		return PlayerPrefs.GetInt("ExpenseMoney");
 	}
 
 	//道具：0 雾灯，1 护盾，2 复活
 	public void Save_BuyJoy (int joy, int price){
 		SaveMoney(-price);
-		PlayerPrefs.SetInt("ExpenseMoney", LoadExpenseMoneny() + price);
+		PlayerPrefs.SetInt("ExpenseMoney", LoadExpenseMoney() + price);
 		PlayerPrefs.SetInt("Joy" + joy, Load_joynum(joy) + 1);
 	}
 

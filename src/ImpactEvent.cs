@@ -15,7 +15,7 @@ public class ImpactEvent : MonoBehaviour {
 		m_impactevent = this;
 	}
 
-	public void Triggervent (bool heavy){
+	public void TriggerEvent (bool heavy){
 		CarControl car = UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>();
 		// 播放音效
 		if(Gameinfo.m_gameinfo.Load_SwitchSound()==0)

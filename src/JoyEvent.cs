@@ -9,7 +9,7 @@ public class JoyEvent : MonoBehaviour {
 	public static JoyEvent m_joyevent;
 	//磁铁开启
 	public static bool isMagnetOn;
-	public static bool UseSheild;
+	public static bool UseShield;
 	//雾天
 	public static bool isFoggy;
 	public GameObject _Gold;
@@ -50,7 +50,7 @@ public class JoyEvent : MonoBehaviour {
 	}
 
 	//护盾计时，时间到自动结束
-	public void SheildEvent (float time, bool isOn){
+	public void ShieldEvent (float time, bool isOn){
 		if (!isOn){
 			return;
 		}
@@ -59,7 +59,7 @@ public class JoyEvent : MonoBehaviour {
 		}
 		shieldTime += Time.deltaTime;
 		if (shieldTime >= time){
-			UseSheild = false;
+			UseShield = false;
 			shieldTime = 0;
 		}
 	}
@@ -102,7 +102,7 @@ public class JoyEvent : MonoBehaviour {
 	/// <summary>
 	/// Lays rows of coins and one magnet on road segment n, from z 2500*(n-1) to 2500*n, ahead of the car.
 	/// </summary>
-	public void InstantiateGoldAndManget (int n){
+	public void InstantiateGoldAndMagnet (int n){
 		float start = Mathf.Max(2500 * (n - 1), UIEvent.m_UIevent._TargetCar.position.z + _AheadOfCar);
 		float end = 2500 * n;
 		if (start >= end){
@@ -130,7 +130,7 @@ public class JoyEvent : MonoBehaviour {
 
 	public void Reset (){
 		resetMagnet();
-		UseSheild = false;
+		UseShield = false;
 		shieldTime = 0;
 		isFoggy = false;
 		fogTime = 0;

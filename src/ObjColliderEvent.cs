@@ -82,16 +82,16 @@ public class ObjColliderEvent : MonoBehaviour {
 		#endregion
 
 		// The shield skips the crash entirely. A body mass of exactly 100 passes true to
-		// Triggervent, and any other mass passes false.
-		if (other.tag == "AI" &&!JoyEvent.UseSheild ){
+		// TriggerEvent, and any other mass passes false.
+		if (other.tag == "AI" &&!JoyEvent.UseShield ){
 			
 			if(other.GetComponent<Rigidbody>().mass == 100)
 			{
-				ImpactEvent.m_impactevent.Triggervent(true);
+				ImpactEvent.m_impactevent.TriggerEvent(true);
 			}
 			else
 			{
-				ImpactEvent.m_impactevent.Triggervent(false);
+				ImpactEvent.m_impactevent.TriggerEvent(false);
 			}
 
 			// Once the collider is no longer a trigger, the car cannot fire OnTriggerEnter again,
@@ -143,7 +143,7 @@ public class ObjColliderEvent : MonoBehaviour {
 
 		if( other.collider.tag == "obstacleArea")
 		{
-			ImpactEvent.m_impactevent.Triggervent(false) ;
+			ImpactEvent.m_impactevent.TriggerEvent(false) ;
 
 			SwitchAchevement.achevement(12);
 

@@ -34,7 +34,7 @@ public class RoadBoth : MonoBehaviour {
 			//Instantiate gold and magnet
 			JoyEvent.m_joyevent.GetMagnet(15f,JoyEvent.isMagnetOn);
 			//Instantiate sheild
-			JoyEvent.m_joyevent.SheildEvent(15f,JoyEvent.UseSheild);
+			JoyEvent.m_joyevent.ShieldEvent(15f,JoyEvent.UseShield);
 			//Instantiate fog light
 			JoyEvent.m_joyevent.FogLightEvent(20f,JoyEvent.isFoggy);
 		}
@@ -61,11 +61,11 @@ public class RoadBoth : MonoBehaviour {
 			
 			BothRoadOne(_road_one_index,_road_two_index,_road_500_index,_bothTimes);
 			
-			// The counter sets the z offset of the next placement. InstantiateGoldAndManget
+			// The counter sets the z offset of the next placement. InstantiateGoldAndMagnet
 			// receives the value after the increment.
 			_bothTimes ++ ;
 			
-			JoyEvent.m_joyevent.InstantiateGoldAndManget(_bothTimes) ;
+			JoyEvent.m_joyevent.InstantiateGoldAndMagnet(_bothTimes) ;
 			
 		}
 		

@@ -318,7 +318,7 @@ public class SwitchAchevement : MonoBehaviour {
 		case 39://花钱100000
 			if(PlayerPrefs.GetInt("mission38") == 0)
 			{
-				if(Gameinfo.m_gameinfo.LoadExpenseMoneny() > 5000)
+				if(Gameinfo.m_gameinfo.LoadExpenseMoney() > 5000)
 				{
 					PlayerPrefs.SetInt("mission38" , 1);
 					UIAchievement._UIAchievement.pushAchievementToList(38);
@@ -327,7 +327,7 @@ public class SwitchAchevement : MonoBehaviour {
 			}
 			else if(PlayerPrefs.GetInt("mission39") == 0)
 			{
-				if(Gameinfo.m_gameinfo.LoadExpenseMoneny() > 100000)
+				if(Gameinfo.m_gameinfo.LoadExpenseMoney() > 100000)
 				{
 					PlayerPrefs.SetInt("mission39" , 1);
 					UIAchievement._UIAchievement.pushAchievementToList(39);

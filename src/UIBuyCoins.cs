@@ -252,7 +252,7 @@ public class UIBuyCoins : MonoBehaviour {
 		UIEvent.m_UIevent._TargetCar.GetComponent<Rigidbody>().isKinematic = true;
 		GameState.m_currentState = GameState._currentState.GameRestart;
 		gameOverData.getInstance().closedGameOverSecond();
-		JoyEvent.m_joyevent.InstantiateGoldAndManget(RoadBoth.m_roadboth._bothTimes);
+		JoyEvent.m_joyevent.InstantiateGoldAndMagnet(RoadBoth.m_roadboth._bothTimes);
 		UIHUD._UIHUD.refreshReviveNum();
 		produceAICar.getInstance().newCars();
 		JoyEvent.m_joyevent.Reset();

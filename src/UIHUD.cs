@@ -163,14 +163,14 @@ public class UIHUD : MonoBehaviour
 	
 	public void Button_Shield() {
 		// A second shield cannot start while one is active.
-		if(Gameinfo.m_gameinfo.Load_joynum(1)>0 && !JoyEvent.UseSheild && _TimeCounterNum == -1) {
+		if(Gameinfo.m_gameinfo.Load_joynum(1)>0 && !JoyEvent.UseShield && _TimeCounterNum == -1) {
 			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z>-0.2f && !ImpactEvent.isHitShowing)
 			{  
 				SwitchAchevement.achevement(2);
 				SwitchAchevement.achevement(3);
 				Gameinfo.m_gameinfo.Save_UseJoy(1);
 				this.transform.Find("Panel_Item/Button_ItemShield/Label_ItemShield").GetComponent<UILabel>().text = Gameinfo.m_gameinfo.Load_joynum(1).ToString();
-				JoyEvent.UseSheild = true;
+				JoyEvent.UseShield = true;
 				// A full bar here is then driven by refreshShield every fixed step.
 				_ProgressShield.value = 1f;
 				RiseSdk.Instance.UM_use(_Car._CarModel.parent.name.Remove(0,3).Remove(1,7)+"_B",0,0);
@@ -446,7 +446,7 @@ public class UIHUD : MonoBehaviour
 	}
 
 	public void refreshShield() {
-		if(JoyEvent.UseSheild) {
+		if(JoyEvent.UseShield) {
 			float shield = JoyEvent.m_joyevent.Get_ShieldTime(15)/15;
 			_ProgressShield.value = shield;
 		} else {

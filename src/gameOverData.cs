@@ -198,7 +198,7 @@ public class gameOverData : MonoBehaviour {
         GameState.m_currentState = GameState._currentState.GameRestart;
         UIEvent.m_UIevent.UI_change();
 		closedGameOverSecond();
-        JoyEvent.m_joyevent.InstantiateGoldAndManget(RoadBoth.m_roadboth._bothTimes);
+        JoyEvent.m_joyevent.InstantiateGoldAndMagnet(RoadBoth.m_roadboth._bothTimes);
         //Save使用激励复活枚举
         Gameinfo.m_gameinfo.Save_UseJoy(2);
         UIHUD._UIHUD.refreshReviveNum();

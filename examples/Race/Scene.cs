@@ -33,7 +33,7 @@ public class RaceScene
 		EngineHost.Reset();
 		GameState.m_currentState = GameState._currentState.Setup;
 		JoyEvent.isMagnetOn = false;
-		JoyEvent.UseSheild = false;
+		JoyEvent.UseShield = false;
 		JoyEvent.isFoggy = false;
 		ImpactEvent.isHitShowing = false;
 		QuitEnter.quitTime = 0;

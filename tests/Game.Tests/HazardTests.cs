@@ -127,11 +127,11 @@ public class HazardTests : GameTest
 		EngineHost.RunSeconds(1);
 		Assert.False(scene.Hud._RedAlert.activeSelf);
 
-		JoyEvent.UseSheild = true;
+		JoyEvent.UseShield = true;
 		Place(traffic.aiCarPrefabs[2], 3);
 		EngineHost.Step();
 		Assert.Equal(2, car._CarLife);
-		JoyEvent.UseSheild = false;
+		JoyEvent.UseShield = false;
 		Place(traffic.aiCarPrefabs[2], 3);
 		EngineHost.Step();
 		Assert.Equal(0, car._CarLife);
@@ -165,14 +165,14 @@ public class HazardTests : GameTest
 
 		scene.Hud.Button_Shield();
 		EngineHost.Step();
-		Assert.True(JoyEvent.UseSheild);
+		Assert.True(JoyEvent.UseShield);
 		Assert.True(Playing("shieldPropsSource"));
 		Assert.Equal(0, info.Load_joynum(1));
 		Assert.Equal("0", Text(scene.Panels[3], "Panel_Item/Button_ItemShield/Label_ItemShield"));
 		EngineHost.RunSeconds(7.5f);
 		Assert.InRange(scene.Hud._ProgressShield.value, 0.45f, 0.55f);
 		EngineHost.RunSeconds(7.5f);
-		Assert.False(JoyEvent.UseSheild);
+		Assert.False(JoyEvent.UseShield);
 		Assert.Equal(0, scene.Hud._ProgressShield.value);
 	}
 
@@ -185,12 +185,12 @@ public class HazardTests : GameTest
 		scene.UI.button_StartGame();
 		EngineHost.RunSeconds(1);
 		scene.Hud.Button_Shield();
-		Assert.False(JoyEvent.UseSheild);
+		Assert.False(JoyEvent.UseShield);
 
 		EngineHost.RunSeconds(3.1f);
-		ImpactEvent.m_impactevent.Triggervent(false);
+		ImpactEvent.m_impactevent.TriggerEvent(false);
 		scene.Hud.Button_Shield();
-		Assert.False(JoyEvent.UseSheild);
+		Assert.False(JoyEvent.UseShield);
 		Assert.Equal(2, info.Load_joynum(1));
 
 		EngineHost.RunSeconds(1);
@@ -214,7 +214,7 @@ public class HazardTests : GameTest
 		info.Save_BuyJoy(1, 200);
 		info.Save_BuyJoy(2, 100);
 		Assert.Equal(money - 600, info.LoadMoney());
-		Assert.Equal(600, info.LoadExpenseMoneny());
+		Assert.Equal(600, info.LoadExpenseMoney());
 		Assert.Equal(new[] { 0, 2, 1 }, new[] { info.Load_joynum(0), info.Load_joynum(1), info.Load_joynum(2) });
 		info.Save_UseJoy(1);
 		Assert.Equal(1, info.Load_joynum(1));

@@ -119,7 +119,7 @@ public class MiscTests : GameTest
 		sound.closedSpeedUpArea();
 		Assert.False(zone.isPlaying);
 		sound.playSpeedUpArea();
-		ImpactEvent.m_impactevent.Triggervent(true);
+		ImpactEvent.m_impactevent.TriggerEvent(true);
 		Assert.False(engine.isPlaying || zone.isPlaying);
 	}
 

@@ -15,7 +15,7 @@ public class ScreenTests : GameTest
 		Input.SetMouseButton(0, true);
 		EngineHost.RunSeconds(3);
 		Input.SetMouseButton(0, false);
-		ImpactEvent.m_impactevent.Triggervent(true);
+		ImpactEvent.m_impactevent.TriggerEvent(true);
 	}
 
 	bool Shown(string path)
@@ -28,7 +28,7 @@ public class ScreenTests : GameTest
 	{
 		StartRace();
 		EngineHost.RunSeconds(1);
-		ImpactEvent.m_impactevent.Triggervent(false);
+		ImpactEvent.m_impactevent.TriggerEvent(false);
 		AudioSource hurt = GameObject.Find("One shot audio").GetComponent<AudioSource>();
 		scene.Hud.gamePause();
 		string score = scene.Hud._LabelScore.text;
@@ -136,7 +136,7 @@ public class ScreenTests : GameTest
 
 		StartRace();
 		EngineHost.RunSeconds(1);
-		ImpactEvent.m_impactevent.Triggervent(true);
+		ImpactEvent.m_impactevent.TriggerEvent(true);
 		EngineHost.RunSeconds(1.2f);
 		int score = (int)scene.Hud._Score;
 		Assert.Equal(score.ToString(), scene.GameOver.m_Score.text);
@@ -168,7 +168,7 @@ public class ScreenTests : GameTest
 		EngineHost.RunSeconds(0.5f);
 		Assert.True(scene.Car.transform.position.z > z);
 
-		ImpactEvent.m_impactevent.Triggervent(true);
+		ImpactEvent.m_impactevent.TriggerEvent(true);
 		EngineHost.Step();
 		Assert.False(Shown("Button_Repair"));
 	}
@@ -188,7 +188,7 @@ public class ScreenTests : GameTest
 		scene.GameOver.panel_Rebirth_Buy();
 		bool bought = money >= 2500;
 		Assert.Equal(bought ? 0 : money, Gameinfo.m_gameinfo.LoadMoney());
-		Assert.Equal(bought ? 2500 : 0, Gameinfo.m_gameinfo.LoadExpenseMoneny());
+		Assert.Equal(bought ? 2500 : 0, Gameinfo.m_gameinfo.LoadExpenseMoney());
 		Assert.Equal(0, Gameinfo.m_gameinfo.Load_joynum(2));
 		Assert.Equal(!bought, Shown("Panel_GoldNotEnough"));
 		Assert.Equal(bought ? GameState._currentState.GameRestart : GameState._currentState.Dead, GameState.m_currentState);
