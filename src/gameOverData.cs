@@ -27,7 +27,7 @@ public class gameOverData : MonoBehaviour {
 	//创建本地环境下游戏中能够看见的所有的汽车UI界面
 	public GameObject[] select_car_UI;
     public GameObject UIGoldNotEnough;
-	public static gameOverData _gameovedata;
+	public static gameOverData _gameoverdata;
     private string carName = string.Empty;
 
     private float video_Time = 120.0f;
@@ -37,7 +37,7 @@ public class gameOverData : MonoBehaviour {
     private bool isVideoPlay = true;
 
 	public static gameOverData getInstance(){
-		return _gameovedata;
+		return _gameoverdata;
 	}
 
     private void Awake()
@@ -45,7 +45,7 @@ public class gameOverData : MonoBehaviour {
     }
 
 	void Start () {
-		_gameovedata = this;
+		_gameoverdata = this;
         player = UIEvent.m_UIevent._TargetCar;
 	}
 

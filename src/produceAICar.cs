@@ -9,7 +9,7 @@ public class produceAICar : MonoBehaviour {
 	public static produceAICar _mproduceAICar;
 	public Transform player;
 	//道具占用的车道 1..3，0 代表没有
-	public int specailLocation;
+	public int specialLocation;
 	public GameObject[] aiCarPrefabs;
 	public GameObject areaPrefab;
 	//第一辆车离主角的距离，同组车辆的间距
@@ -35,7 +35,7 @@ public class produceAICar : MonoBehaviour {
 		float z = player.position.z + distance;
 		for (int i = 0; i < carNumber; i++){
 			int lane = Random.Range(1, 4);
-			if (lane == specailLocation){
+			if (lane == specialLocation){
 				lane = lane % 3 + 1;
 			}
 			GameObject car = Instantiate(aiCarPrefabs[Random.Range(0, aiCarPrefabs.Length)], new Vector3(lane * 5 - 10, 0, z + i * carSpace), Quaternion.identity);

@@ -153,7 +153,7 @@ public class produceProps : MonoBehaviour {
 			if (tunnels - player.position.z > 436 + propsLength + 50) {
 				// This gives lane 1 to 3, and lane*5-10 maps it to x -5, 0 or 5.
 				roadNumber = Random.Range (1, 4); 
-				produceAICar.getInstance().specailLocation = roadNumber;
+				produceAICar.getInstance().specialLocation = roadNumber;
 				// Prefab index lengthIndex matches the length case, so the prefab arrays need four
 				// entries ordered from shortest to longest.
 				Instantiate (speedUpPrefabs [lengthIndex], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z+80 + 356f+50), Quaternion.Euler (0, 0, 0));
@@ -177,7 +177,7 @@ public class produceProps : MonoBehaviour {
 			}
 			if (tunnels - player.position.z > 436 + propsLength + 50) {
 				roadNumber = Random.Range (1, 4); 
-				produceAICar.getInstance().specailLocation = roadNumber;
+				produceAICar.getInstance().specialLocation = roadNumber;
 				Instantiate (slowDownPrefabs [lengthIndex], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356f+50), Quaternion.Euler (0, 0, 0));
 			}
 			break;
@@ -185,12 +185,12 @@ public class produceProps : MonoBehaviour {
 			//障碍物预设的长度是4.5 因为就剩一条 所以差不多就剩下两百米 2/(4.5+50)=1/30 差不多 比较安全
 			if (tunnels - player.position.z > 561) {
 				roadNumber = Random.Range (1, 3);
-				if(roadNumber == 1) {produceAICar.getInstance().specailLocation = roadNumber;
+				if(roadNumber == 1) {produceAICar.getInstance().specialLocation = roadNumber;
 				UIHUD._UIHUD.showBarAlert(0);
 				// isObstacle and target are set only here, and newProps never resets them.
 				isObstacle = true;
 				target =  Instantiate (obstaclePrefabs [0], new Vector3 (-5, 0.1f, player.position.z + 80 + 356f+50), Quaternion.Euler (0, 0, 0));
-			} else {produceAICar.getInstance().specailLocation = roadNumber+1;
+			} else {produceAICar.getInstance().specialLocation = roadNumber+1;
 				UIHUD._UIHUD.showBarAlert(2);
 				isObstacle = true;
 				target =  Instantiate (obstaclePrefabs [1], new Vector3 (5, 0.1f, player.position.z + 80 + 356f+50), Quaternion.Euler (0, 0, 0));

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Removes this prop once the target car is more than m_distance plus 10 units ahead of it on z,
-/// and clears the AI spawner's specailLocation.
+/// and clears the AI spawner's specialLocation.
 /// </summary>
 public class propsAreaDestroy : MonoBehaviour
 {
@@ -20,7 +20,7 @@ public class propsAreaDestroy : MonoBehaviour
             player = UIEvent.m_UIevent._TargetCar;
             if(player.transform.position.z - this.transform.position.z - 10 >= m_distance)
             {
-                produceAICar.getInstance().specailLocation = 0;
+                produceAICar.getInstance().specialLocation = 0;
                 Destroy(this.gameObject);
             }
         }

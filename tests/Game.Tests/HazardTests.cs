@@ -56,7 +56,7 @@ public class HazardTests : GameTest
 		Assert.Equal(1, Props());
 		Assert.Equal(-5, obstacle.transform.position.x);
 		Assert.InRange(obstacle.transform.position.z, 1985, 1990);
-		Assert.Equal(1, produceAICar.getInstance().specailLocation);
+		Assert.Equal(1, produceAICar.getInstance().specialLocation);
 		Assert.Equal(new[] { true, false, false }, scene.Hud._BarAlert.Select(alert => alert.activeSelf));
 
 		MoveCar(-5, 1975);
@@ -65,7 +65,7 @@ public class HazardTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("mission12"));
 		EngineHost.RunSeconds(1.5f);
 		Assert.False(obstacle);
-		Assert.Equal(0, produceAICar.getInstance().specailLocation);
+		Assert.Equal(0, produceAICar.getInstance().specialLocation);
 		Assert.Equal(2, car._CarLife);
 	}
 
@@ -108,7 +108,7 @@ public class HazardTests : GameTest
 		StartEmptyRace();
 		Random.InitState(1);
 		produceAICar traffic = produceAICar.getInstance();
-		traffic.specailLocation = 2;
+		traffic.specialLocation = 2;
 		traffic.setModeLevel(9);
 		Place(traffic.areaPrefab, 3);
 		EngineHost.Step();
