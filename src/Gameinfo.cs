@@ -34,7 +34,7 @@ public class Gameinfo : MonoBehaviour {
 
 	void Awake () {
 		m_gameinfo = this;
-		SwitchAchevement.LoadAchevementSucess();
+		SwitchAchevement.LoadAchievementSuccess();
 	}
 
 	//金币

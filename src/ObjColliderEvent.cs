@@ -36,7 +36,7 @@ public class ObjColliderEvent : MonoBehaviour {
 
 			UIHUD._UIHUD.showMagnet();
 
-			SwitchAchevement.achevement(8);
+			SwitchAchevement.achievement(8);
 
 			// 播放音效
 			if(Gameinfo.m_gameinfo.Load_SwitchSound()==0)
@@ -64,7 +64,7 @@ public class ObjColliderEvent : MonoBehaviour {
 			// Stays on until OnTriggerExit sees the same tag and clears it.
 			gameObject.GetComponent<CarControl>().setIsSuperAcceleration(true);
 
-			SwitchAchevement.achevement(19);
+			SwitchAchevement.achievement(19);
 		}
 		else if(other.tag == "slowDownArea")
 		{
@@ -76,7 +76,7 @@ public class ObjColliderEvent : MonoBehaviour {
 
 			gameObject.GetComponent<CarControl>().setIsSuperDeceleration(true);
 
-			SwitchAchevement.achevement(20);
+			SwitchAchevement.achievement(20);
 		}
 
 		#endregion
@@ -145,7 +145,7 @@ public class ObjColliderEvent : MonoBehaviour {
 		{
 			ImpactEvent.m_impactevent.TriggerEvent(false) ;
 
-			SwitchAchevement.achevement(12);
+			SwitchAchevement.achievement(12);
 
 			// Only the collider is removed, so the obstacle stays visible but cannot be hit a
 			// second time.

@@ -10,7 +10,7 @@ public class SwitchAchevement : MonoBehaviour {
 	///<summary>
 	///达成的成就的代号
 	///</summary>
-	public static void achevement(int num)
+	public static void achievement(int num)
 	{
 		switch(num)
 		{
@@ -337,7 +337,7 @@ public class SwitchAchevement : MonoBehaviour {
 			break;
 		}
 	}
-	public static void achevement(int num,float value=0 )
+	public static void achievement(int num,float value=0 )
 	{
 		switch(num)
 		{
@@ -464,7 +464,7 @@ public class SwitchAchevement : MonoBehaviour {
 
 		}
 	}
-	public static void LoadAchevementSucess()
+	public static void LoadAchievementSuccess()
 	{
 		for(int i=0;i<Gameinfo.m_gameinfo.achievement_IsSucces.Length;i++)
 		{
@@ -497,14 +497,14 @@ public class SwitchAchevement : MonoBehaviour {
 	/// <summary>
 	/// 重置成就条件
 	/// </summary>
-	public static void ResetAchevementDate()
+	public static void ResetAchievementData()
 	{
 		golds = 0;
 	}
 	/// <summary>
 	/// 删除成就存储的key
 	/// </summary>
-	public static void DeleteAchevmentDate()
+	public static void DeleteAchievementData()
 	{
 		for(int i=0;i<Gameinfo.m_gameinfo.achievement_IsSucces.Length;i++)
 		{

@@ -243,7 +243,7 @@ public class UIBuyCoins : MonoBehaviour {
     {
 		if(Gameinfo.m_gameinfo.achievement_IsSucces[7] == 0)
 		{
-			SwitchAchevement.achevement(7);
+			SwitchAchevement.achievement(7);
 		}
 		produceAICar.getInstance().destroyAll();
 		produceProps.getInstance().destroyAll();

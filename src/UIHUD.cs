@@ -137,9 +137,9 @@ public class UIHUD : MonoBehaviour
 	/// </summary>
 	public void refreshCoins(int coins) {	
 		_Coins += coins;
-		SwitchAchevement.achevement(9);
-		SwitchAchevement.achevement(36);
-		SwitchAchevement.achevement(37);
+		SwitchAchevement.achievement(9);
+		SwitchAchevement.achievement(36);
+		SwitchAchevement.achievement(37);
 		this.transform.Find("Sprite_Coins/Label_CoinsNum").GetComponent<UILabel>().text = _Coins.ToString();
 	}
 	
@@ -150,8 +150,8 @@ public class UIHUD : MonoBehaviour
 			{     
 				UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>().isLight = true;
 				
-				SwitchAchevement.achevement(2);
-				SwitchAchevement.achevement(5);
+				SwitchAchevement.achievement(2);
+				SwitchAchevement.achievement(5);
 				Gameinfo.m_gameinfo.Save_UseJoy(0);
 				this.transform.Find("Panel_Item/Button_ItemLight/Label_ItemLight").GetComponent<UILabel>().text = Gameinfo.m_gameinfo.Load_joynum(0).ToString();
 				
@@ -166,8 +166,8 @@ public class UIHUD : MonoBehaviour
 		if(Gameinfo.m_gameinfo.Load_joynum(1)>0 && !JoyEvent.UseShield && _TimeCounterNum == -1) {
 			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z>-0.2f && !ImpactEvent.isHitShowing)
 			{  
-				SwitchAchevement.achevement(2);
-				SwitchAchevement.achevement(3);
+				SwitchAchevement.achievement(2);
+				SwitchAchevement.achievement(3);
 				Gameinfo.m_gameinfo.Save_UseJoy(1);
 				this.transform.Find("Panel_Item/Button_ItemShield/Label_ItemShield").GetComponent<UILabel>().text = Gameinfo.m_gameinfo.Load_joynum(1).ToString();
 				JoyEvent.UseShield = true;

@@ -87,11 +87,11 @@ public class gameOverData : MonoBehaviour {
     public	void initGameOverUI()
     {
 		currentTime = Time.time;
-		SwitchAchevement.achevement(26, (currentTime - beforeTime));
+		SwitchAchevement.achievement(26, (currentTime - beforeTime));
 		beforeTime = currentTime;
 
-        SwitchAchevement.achevement(0);
-		SwitchAchevement.achevement(21, player.position.z);
+        SwitchAchevement.achievement(0);
+		SwitchAchevement.achievement(21, player.position.z);
 		
 		if(Gameinfo.m_gameinfo.rebirthCount > 0){
 			disableButton();
@@ -103,7 +103,7 @@ public class gameOverData : MonoBehaviour {
 		m_BestScore.text = Gameinfo.m_gameinfo.LoadScore_onematch ().ToString ();
 		m_Coins.text = UIHUD._UIHUD._Coins.ToString ();
 	
-		SwitchAchevement.achevement(14, m_ScoreValue);
+		SwitchAchevement.achievement(14, m_ScoreValue);
         //游戏结束将两辆警车的声音关掉
         soundControl.getInstance().closePoliceCarSound();
     }
@@ -138,7 +138,7 @@ public class gameOverData : MonoBehaviour {
         RoadBoth.m_roadboth.RoadbothEvent();
         UIEvent.m_UIevent.UI_change ();
 
-        SwitchAchevement.achevement(24, Gameinfo.m_gameinfo.LoadMaxDistance());
+        SwitchAchevement.achievement(24, Gameinfo.m_gameinfo.LoadMaxDistance());
     }
 
     public void button_Video1()
@@ -170,12 +170,12 @@ public class gameOverData : MonoBehaviour {
 
     public void button_MainMenu()
     {
-		SwitchAchevement.achevement(24, Gameinfo.m_gameinfo.LoadMaxDistance());
+		SwitchAchevement.achievement(24, Gameinfo.m_gameinfo.LoadMaxDistance());
 	}
     
     public void button_Store(){
         produceAICar.getInstance().setModeLevel (1);
-		SwitchAchevement.achevement(24, Gameinfo.m_gameinfo.LoadMaxDistance());
+		SwitchAchevement.achievement(24, Gameinfo.m_gameinfo.LoadMaxDistance());
 	}
     
     
@@ -185,7 +185,7 @@ public class gameOverData : MonoBehaviour {
     public void panel_Rebirth_Yes()
     {
         if(Gameinfo.m_gameinfo.achievement_IsSucces[7] == 0){
-			SwitchAchevement.achevement(7);
+			SwitchAchevement.achievement(7);
 		}
 		Gameinfo.m_gameinfo.rebirthCount++;
         produceAICar.getInstance().destroyAll();

@@ -38,7 +38,7 @@ public class gamePause : MonoBehaviour {
 			RoadBoth.m_roadboth.RoadbothEvent();
 			RoadBoth.m_roadboth.ResetCarPos();
 			Gameinfo.m_gameinfo.Savedistance(player.transform.position.z);
-			SwitchAchevement.achevement(24, Gameinfo.m_gameinfo.LoadMaxDistance());
+			SwitchAchevement.achievement(24, Gameinfo.m_gameinfo.LoadMaxDistance());
 			
 			GameState.m_currentState = GameState._currentState.GameStart;
 			UIEvent.m_UIevent.UI_change();

@@ -31,7 +31,7 @@ public class propsAreaDestroy : MonoBehaviour
     {
         if(other.collider.tag == "Player")
         {
-            SwitchAchevement.achevement(12);
+            SwitchAchevement.achievement(12);
         }
     }
 }

@@ -37,7 +37,7 @@ public class RaceScene
 		JoyEvent.isFoggy = false;
 		ImpactEvent.isHitShowing = false;
 		QuitEnter.quitTime = 0;
-		SwitchAchevement.ResetAchevementDate();
+		SwitchAchevement.ResetAchievementData();
 		RiseSdk.ViewerAction = RiseSdk.AdEventType.CloseSuccess;
 		if (server == null)
 		{

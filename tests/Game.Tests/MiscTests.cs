@@ -40,7 +40,7 @@ public class MiscTests : GameTest
 		EngineHost.Step();
 		Assert.Equal(1, Gameinfo.m_gameinfo.achievement_IsSucces[21]);
 		Assert.Equal("for safety [7/10]", Gameinfo.m_gameinfo.achievement_title[3]);
-		Assert.Equal(new[] { 22 }, Won(() => SwitchAchevement.achevement(21, 50000)));
+		Assert.Equal(new[] { 22 }, Won(() => SwitchAchevement.achievement(21, 50000)));
 	}
 
 	[Fact]
@@ -51,37 +51,37 @@ public class MiscTests : GameTest
 		WonAfter(5, 5);
 		for (int i = 0; i < 99; i++)
 		{
-			SwitchAchevement.achevement(9);
+			SwitchAchevement.achievement(9);
 		}
-		SwitchAchevement.ResetAchevementDate();
+		SwitchAchevement.ResetAchievementData();
 		WonAfter(100, 9);
 
-		Assert.Empty(Won(() => SwitchAchevement.achevement(14, 4999)));
-		Assert.Equal(new[] { 14 }, Won(() => SwitchAchevement.achevement(14, 50000)));
-		Assert.Equal(new[] { 15 }, Won(() => SwitchAchevement.achevement(15, 50000)));
-		Assert.Empty(Won(() => SwitchAchevement.achevement(16, 49999)));
-		Assert.Equal(new[] { 16 }, Won(() => SwitchAchevement.achevement(16, 50000)));
-		Assert.Equal(new[] { 21 }, Won(() => SwitchAchevement.achevement(21, 50000)));
-		Assert.Empty(Won(() => SwitchAchevement.achevement(22, 19999)));
-		Assert.Equal(new[] { 22 }, Won(() => SwitchAchevement.achevement(22, 20000)));
-		Assert.Equal(new[] { 23 }, Won(() => SwitchAchevement.achevement(23, 50000)));
+		Assert.Empty(Won(() => SwitchAchevement.achievement(14, 4999)));
+		Assert.Equal(new[] { 14 }, Won(() => SwitchAchevement.achievement(14, 50000)));
+		Assert.Equal(new[] { 15 }, Won(() => SwitchAchevement.achievement(15, 50000)));
+		Assert.Empty(Won(() => SwitchAchevement.achievement(16, 49999)));
+		Assert.Equal(new[] { 16 }, Won(() => SwitchAchevement.achievement(16, 50000)));
+		Assert.Equal(new[] { 21 }, Won(() => SwitchAchevement.achievement(21, 50000)));
+		Assert.Empty(Won(() => SwitchAchevement.achievement(22, 19999)));
+		Assert.Equal(new[] { 22 }, Won(() => SwitchAchevement.achievement(22, 20000)));
+		Assert.Equal(new[] { 23 }, Won(() => SwitchAchevement.achievement(23, 50000)));
 
 		Gameinfo.m_gameinfo.SaveMoney(5000 - Gameinfo.m_gameinfo.LoadMoney());
-		Assert.Empty(Won(() => SwitchAchevement.achevement(36)));
+		Assert.Empty(Won(() => SwitchAchevement.achievement(36)));
 		Gameinfo.m_gameinfo.SaveMoney(6000);
-		Assert.Equal(new[] { 36 }, Won(() => SwitchAchevement.achevement(37)));
-		Assert.Equal(new[] { 37 }, Won(() => SwitchAchevement.achevement(36)));
+		Assert.Equal(new[] { 36 }, Won(() => SwitchAchevement.achievement(37)));
+		Assert.Equal(new[] { 37 }, Won(() => SwitchAchevement.achievement(36)));
 		for (int car = 1; car <= 7; car++)
 		{
 			PlayerPrefs.SetInt("Buycar" + car, 1);
 		}
-		Assert.Equal(new[] { 35 }, Won(() => SwitchAchevement.achevement(35)));
+		Assert.Equal(new[] { 35 }, Won(() => SwitchAchevement.achievement(35)));
 
-		Assert.Equal(new[] { 2 }, Won(() => SwitchAchevement.achevement(2)));
-		Assert.Empty(Won(() => SwitchAchevement.achevement(2)));
-		Assert.Empty(Won(() => SwitchAchevement.achevement(3)));
-		SwitchAchevement.DeleteAchevmentDate();
-		Assert.Equal(new[] { 2 }, Won(() => SwitchAchevement.achevement(2)));
+		Assert.Equal(new[] { 2 }, Won(() => SwitchAchevement.achievement(2)));
+		Assert.Empty(Won(() => SwitchAchevement.achievement(2)));
+		Assert.Empty(Won(() => SwitchAchevement.achievement(3)));
+		SwitchAchevement.DeleteAchievementData();
+		Assert.Equal(new[] { 2 }, Won(() => SwitchAchevement.achievement(2)));
 	}
 
 	[Fact]
@@ -321,8 +321,8 @@ public class MiscTests : GameTest
 	{
 		for (int i = 1; i < times; i++)
 		{
-			Assert.Empty(Won(() => SwitchAchevement.achevement(mission)));
+			Assert.Empty(Won(() => SwitchAchevement.achievement(mission)));
 		}
-		Assert.Equal(new[] { mission }, Won(() => SwitchAchevement.achevement(mission)));
+		Assert.Equal(new[] { mission }, Won(() => SwitchAchevement.achievement(mission)));
 	}
 }
