@@ -12,7 +12,7 @@ public class Gameinfo : MonoBehaviour {
 	public int rebirthCount;
 	//成就是否达成，1代表已解锁，0代表未解锁
 	[HideInInspector]
-	public int[] achievement_IsSucces = new int[40];
+	public int[] achievement_IsSuccess = new int[40];
 	//成就名称
 	public string[] achievement_title = new string[]{
 		"First game", "Grand slam", "First purchase", "for safety [0/10]", "Sleep without any anxiety [0/50]",

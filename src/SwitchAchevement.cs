@@ -20,7 +20,7 @@ public class SwitchAchevement : MonoBehaviour {
 				//存储成就
 				PlayerPrefs.SetInt("mission"+num,1);
 				//赋值，通知
-				Gameinfo.m_gameinfo.achievement_IsSucces[0] = 1;
+				Gameinfo.m_gameinfo.achievement_IsSuccess[0] = 1;
 				UIAchievement._UIAchievement.pushAchievementToList(num);
 				//使用数组
 				Gameinfo.m_gameinfo.SaveMoney(int.Parse(Gameinfo.m_gameinfo.achievement_gold[num]));
@@ -35,7 +35,7 @@ public class SwitchAchevement : MonoBehaviour {
 			if(PlayerPrefs.GetInt("mission1") == 0)
 			{
 				PlayerPrefs.SetInt("mission"+num,1);
-				Gameinfo.m_gameinfo.achievement_IsSucces[1] = 1;
+				Gameinfo.m_gameinfo.achievement_IsSuccess[1] = 1;
 				UIAchievement._UIAchievement.pushAchievementToList(num);
 				Gameinfo.m_gameinfo.SaveMoney(int.Parse(Gameinfo.m_gameinfo.achievement_gold[num]));
 			}
@@ -48,7 +48,7 @@ public class SwitchAchevement : MonoBehaviour {
 			if(PlayerPrefs.GetInt("mission2") == 0)
 			{
 				PlayerPrefs.SetInt("mission"+num,1);
-				Gameinfo.m_gameinfo.achievement_IsSucces[2] = 1;
+				Gameinfo.m_gameinfo.achievement_IsSuccess[2] = 1;
 				UIAchievement._UIAchievement.pushAchievementToList(num);
 				Gameinfo.m_gameinfo.SaveMoney(int.Parse(Gameinfo.m_gameinfo.achievement_gold[num]));
 			}
@@ -400,23 +400,23 @@ public class SwitchAchevement : MonoBehaviour {
 		case 21://次元穿梭
 		case 22://我勒个神马
 		case 23://终将归宿
-			if(Gameinfo.m_gameinfo.achievement_IsSucces[21] == 0&&value >= 5000f)
+			if(Gameinfo.m_gameinfo.achievement_IsSuccess[21] == 0&&value >= 5000f)
 			{
-				Gameinfo.m_gameinfo.achievement_IsSucces[21] = 1;//1代表已解锁，0代表未解锁
+				Gameinfo.m_gameinfo.achievement_IsSuccess[21] = 1;//1代表已解锁，0代表未解锁
 				PlayerPrefs.SetInt("mission21" , 1);
 				UIAchievement._UIAchievement.pushAchievementToList(21);
 				Gameinfo.m_gameinfo.SaveMoney(int.Parse(Gameinfo.m_gameinfo.achievement_gold[21]));
 			}
-			else if(Gameinfo.m_gameinfo.achievement_IsSucces[22] == 0&&value >= 20000f)
+			else if(Gameinfo.m_gameinfo.achievement_IsSuccess[22] == 0&&value >= 20000f)
 			{
-				Gameinfo.m_gameinfo.achievement_IsSucces[22] = 1;//1代表已解锁，0代表未解锁
+				Gameinfo.m_gameinfo.achievement_IsSuccess[22] = 1;//1代表已解锁，0代表未解锁
 				PlayerPrefs.SetInt("mission22" , 1);
 				UIAchievement._UIAchievement.pushAchievementToList(22);
 				Gameinfo.m_gameinfo.SaveMoney(int.Parse(Gameinfo.m_gameinfo.achievement_gold[22]));
 			}
-			else  if(Gameinfo.m_gameinfo.achievement_IsSucces[23] == 0&&value >= 50000f)
+			else  if(Gameinfo.m_gameinfo.achievement_IsSuccess[23] == 0&&value >= 50000f)
 			{
-				Gameinfo.m_gameinfo.achievement_IsSucces[23] = 1;//1代表已解锁，0代表未解锁
+				Gameinfo.m_gameinfo.achievement_IsSuccess[23] = 1;//1代表已解锁，0代表未解锁
 				PlayerPrefs.SetInt("mission23" , 1);
 				UIAchievement._UIAchievement.pushAchievementToList(23);
 				Gameinfo.m_gameinfo.SaveMoney(int.Parse(Gameinfo.m_gameinfo.achievement_gold[23]));
@@ -466,9 +466,9 @@ public class SwitchAchevement : MonoBehaviour {
 	}
 	public static void LoadAchievementSuccess()
 	{
-		for(int i=0;i<Gameinfo.m_gameinfo.achievement_IsSucces.Length;i++)
+		for(int i=0;i<Gameinfo.m_gameinfo.achievement_IsSuccess.Length;i++)
 		{
-			Gameinfo.m_gameinfo.achievement_IsSucces[i] = PlayerPrefs.GetInt("mission"+i.ToString());
+			Gameinfo.m_gameinfo.achievement_IsSuccess[i] = PlayerPrefs.GetInt("mission"+i.ToString());
 			switch(i)
 			{
 				case 26://游戏时长——10min
@@ -506,7 +506,7 @@ public class SwitchAchevement : MonoBehaviour {
 	/// </summary>
 	public static void DeleteAchievementData()
 	{
-		for(int i=0;i<Gameinfo.m_gameinfo.achievement_IsSucces.Length;i++)
+		for(int i=0;i<Gameinfo.m_gameinfo.achievement_IsSuccess.Length;i++)
 		{
 			PlayerPrefs.DeleteKey("mission"+i.ToString());
 			

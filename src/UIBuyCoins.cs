@@ -241,7 +241,7 @@ public class UIBuyCoins : MonoBehaviour {
     /// </summary>
     private void yes_Callback()
     {
-		if(Gameinfo.m_gameinfo.achievement_IsSucces[7] == 0)
+		if(Gameinfo.m_gameinfo.achievement_IsSuccess[7] == 0)
 		{
 			SwitchAchevement.achievement(7);
 		}

@@ -184,7 +184,7 @@ public class gameOverData : MonoBehaviour {
     /// </summary>
     public void panel_Rebirth_Yes()
     {
-        if(Gameinfo.m_gameinfo.achievement_IsSucces[7] == 0){
+        if(Gameinfo.m_gameinfo.achievement_IsSuccess[7] == 0){
 			SwitchAchevement.achievement(7);
 		}
 		Gameinfo.m_gameinfo.rebirthCount++;

@@ -38,7 +38,7 @@ public class MiscTests : GameTest
 		PlayerPrefs.SetInt("mission21", 1);
 		PlayerPrefs.SetString("mission3text", "for safety [7/10]");
 		EngineHost.Step();
-		Assert.Equal(1, Gameinfo.m_gameinfo.achievement_IsSucces[21]);
+		Assert.Equal(1, Gameinfo.m_gameinfo.achievement_IsSuccess[21]);
 		Assert.Equal("for safety [7/10]", Gameinfo.m_gameinfo.achievement_title[3]);
 		Assert.Equal(new[] { 22 }, Won(() => SwitchAchevement.achievement(21, 50000)));
 	}

@@ -178,7 +178,7 @@ public class ScreenTests : GameTest
 	[InlineData(2499)]
 	public void RepairWithoutAnItemCosts2500Gold(int money)
 	{
-		Gameinfo.m_gameinfo.achievement_IsSucces[7] = 1;
+		Gameinfo.m_gameinfo.achievement_IsSuccess[7] = 1;
 		Die();
 		EngineHost.RunSeconds(1.2f);
 		Gameinfo.m_gameinfo.SaveMoney(money - Gameinfo.m_gameinfo.LoadMoney());
